@@ -71,7 +71,7 @@ public class AndroidBackBtnHandler : MonoBehaviour {
 		}else{
 			playerUIController.HidePlayerDetailProfilePanel ();
 			// Runs after the detail panel is hidden, so the dashboard view behind it is restored.
-			dashBoardUIController.ShowJalveNor();
+			dashBoardUIController.ShowMelretecLions();
 		}
 	}
 

@@ -17,4 +17,8 @@ public static class MiniJsonExtensions {
 	public static Hashtable hashtableFromJson(this string json) {
 		return MiniJSON.JsonDecode(json) as Hashtable;
 	}
+
+	public static string DictToStrValue(this IDictionary dict, string key) {
+		return ConverterScript.DictToStrValue(dict, key);
+	}
 }

@@ -241,13 +241,13 @@ public class PlayerUIController : MonoBehaviour {
         Debug.Log("CreateHomePanelPlayerViewVertScrollableContent");
         // Clears the old wish-list handlers before rebuilding, so each player is registered once.
         WishTeamTabHandler.instance.ClearWLSPlyHndrl();
-        for (int i = 0; i < DataManager.instance.TelnerenPlayers.Count; i++)
+        for (int i = 0; i < DataManager.instance.RajkotPlayers.Count; i++)
         {
             GameObject ob = scrollList.CreateItem(itemPrefab.gameObject).gameObject;
             WishListSelectedPlayerHandler wLSPlyHndlr = ob.GetComponent<WishListSelectedPlayerHandler>();
             // The list position i is passed along, so handlers follow the order of DataManager's
             // list.
-            wLSPlyHndlr.SetPlayerEntity(DataManager.instance.TelnerenPlayers[i], this, i);
+            wLSPlyHndlr.SetPlayerEntity(DataManager.instance.RajkotPlayers[i], this, i);
             WishTeamTabHandler.instance.wLSPlyHndrl.Add(wLSPlyHndlr);
         }
         // The loader is hidden only after every item is created.

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks the settings entities of one CustomTransition direction.
+/// </summary>
+public interface ITransition
+{
+}

@@ -1,0 +1,114 @@
+// Stands in for Unity's player loop and scene loading: the surface the host drives the engine with.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Threading;
+
+namespace UnityEngine
+{
+	public static class EngineHost
+	{
+		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+		static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
+		internal static string pendingScene;
+
+		public static Action<string> Output = Console.WriteLine;
+		public static bool QuitRequested { get; set; }
+		public static int PendingRequests => Volatile.Read(ref WWW.pending);
+		public static IReadOnlyList<GameObject> RootObjects => Engine.objects.FindAll(g => g.transform.parent == null && !g.asset);
+
+		public static void RegisterScene(string name, Action build) => scenes[name] = build;
+
+		// A registered GameObject becomes an asset (a prefab): out of the scene, never woken; Instantiate makes live copies.
+		public static void RegisterResource(string path, Object obj)
+		{
+			Resources.registered[Resources.Key(path)] = obj;
+			if (obj is GameObject go && !go.asset)
+			{
+				go.asset = true;
+				Engine.HierarchyChanged(go);
+			}
+		}
+
+		public static void PressKey(KeyCode key) => pressed.Add(key);
+
+		// Ends the scene's objects (not DontDestroyOnLoad ones), builds the new scene, then wakes what it made.
+		public static void LoadScene(string name)
+		{
+			pendingScene = null;
+			Engine.FlushDestroys();
+			foreach (var go in Engine.objects.ToArray())
+				if (!go.destroyed && go.transform.parent == null && !go.keep && !go.asset) Engine.DestroyNow(go);
+			Time.timeSinceLevelLoad = 0;
+			if (!scenes.TryGetValue(name, out var build))
+			{
+				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been registered.");
+				return;
+			}
+			Engine.loading = true;
+			try { build(); }
+			finally { Engine.loading = false; }
+			foreach (var mb in Engine.behaviours.ToArray()) Engine.Refresh(mb);
+			Engine.FlushDestroys();
+		}
+
+		public static void RunFrame(float deltaTime)
+		{
+			Time.Advance(deltaTime);
+			Input.down = pressed;
+			pressed = new HashSet<KeyCode>();
+			Scheduler.inFrame = true;
+			foreach (var mb in Engine.behaviours.ToArray())
+			{
+				if (!mb.enabledSent || mb.started) continue;
+				mb.started = true;
+				if (Engine.Send(mb, "Start") is IEnumerator routine) mb.StartCoroutine(routine);
+			}
+			foreach (var mb in Engine.behaviours.ToArray())
+			{
+				var update = mb.enabledSent && mb.started ? Engine.Method(mb.GetType(), "Update") : null;
+				if (update == null) continue;
+				if (update.ReturnType != typeof(IEnumerator)) Engine.Call(mb, update);
+				else if (!mb.updateStarted)
+				{
+					mb.updateStarted = true;
+					mb.StartCoroutine((IEnumerator)Engine.Call(mb, update));
+				}
+			}
+			Scheduler.Resume(false);
+			Scheduler.RunInvokes();
+			Engine.Each("LateUpdate");
+			Engine.Each("FixedUpdate");
+			Scheduler.Resume(true);
+			Scheduler.inFrame = false;
+			Engine.FlushDestroys();
+			Input.down = new HashSet<KeyCode>();
+			if (pendingScene != null) LoadScene(pendingScene);
+		}
+
+		public static void Pause(bool paused)
+		{
+			foreach (var mb in Engine.behaviours.ToArray()) Engine.Send(mb, "OnApplicationPause", paused);
+		}
+
+		// For tests: ends every object, and forgets scenes, resources, keys, time and PlayerPrefs not saved.
+		public static void Reset()
+		{
+			foreach (var go in Engine.objects.ToArray()) if (!go.destroyed && go.transform.parent == null) Engine.DestroyNow(go);
+			Engine.objects.Clear();
+			Engine.behaviours.Clear();
+			Engine.toDestroy.Clear();
+			Scheduler.running.Clear();
+			Scheduler.invokes.Clear();
+			scenes.Clear();
+			Resources.registered.Clear();
+			pressed.Clear();
+			Input.down.Clear();
+			pendingScene = null;
+			QuitRequested = false;
+			Time.Reset();
+			EventSystems.EventSystem.Clear();
+			PlayerPrefs.Forget();
+		}
+	}
+}

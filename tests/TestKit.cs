@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using ServerStandIn;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// One run of the app as a user starts it: a fresh server stand-in on a free loopback port, its own
+/// PlayerPrefs file, the host's shell with the UserLogin scene loaded, and the app's static state as
+/// at process start.
+/// </summary>
+public sealed class AppSession : IDisposable
+{
+	static Dictionary<FieldInfo, object> initialStatics;
+
+	public readonly StandInServer Server;
+	public readonly StringWriter ServerOutput = new StringWriter();
+	public readonly StringWriter Output = new StringWriter();
+	public readonly Shell Shell;
+	readonly string prefsFile = Path.GetTempFileName();
+
+	public AppSession(string dataFile = null)
+	{
+		RestoreStatics();
+		Server = StandInServer.Start(0, dataFile, ServerOutput);
+		Environment.SetEnvironmentVariable("SERVER_URL", Server.Url);
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile);
+		Shell = Shell.Start(Output);
+	}
+
+	/// <summary>Runs each line as a line typed into the host.</summary>
+	public AppSession Run(params string[] lines)
+	{
+		foreach (string line in lines)
+			Shell.Execute(line);
+		return this;
+	}
+
+	public string Screen => Shell.Screen();
+
+	/// <summary>The code in the last OTP line the server printed, as a user reads it.</summary>
+	public string LastOtp()
+	{
+		string line = ServerOutput.ToString().Split('\n').Last(l => l.StartsWith("OTP for"));
+		return Regex.Match(line, @"(\d{4})\s*$").Groups[1].Value;
+	}
+
+	public void Dispose()
+	{
+		UnityEngine.EngineHost.Reset();
+		Server.Dispose();
+		File.Delete(prefsFile);
+	}
+
+	/// <summary>Puts every static field of the app's scripts back to its value at first start, as a new process would.</summary>
+	static void RestoreStatics()
+	{
+		var fields = typeof(LoginManager).Assembly.GetTypes()
+			.Where(t => !t.IsGenericTypeDefinition)
+			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			.Where(f => !f.IsLiteral && !f.IsInitOnly);
+		if (initialStatics == null)
+		{
+			initialStatics = fields.ToDictionary(f => f, f => f.GetValue(null));
+			return;
+		}
+		foreach (var pair in initialStatics)
+			pair.Key.SetValue(null, pair.Value);
+	}
+}
