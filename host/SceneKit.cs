@@ -27,9 +27,13 @@ public static class SceneKit
 	static readonly Dictionary<GameObject, List<(string name, Delegate run)>> taps = new Dictionary<GameObject, List<(string, Delegate)>> ();
 	static GameObject prefabs;
 
+	// The number of scenes built so far.
+	public static int Built { get; private set; }
+
 	// Starts a scene; its prefabs live under an inactive root, as assets outside the scene.
 	public static void Begin ()
 	{
+		Built++;
 		placed.Clear ();
 		roots.Clear ();
 		taps.Clear ();

@@ -9,14 +9,16 @@ using static SceneKit;
 public static class Scenes
 {
 	static readonly string[] teamKeys = { "srh", "rcb", "rps", "mi", "gl", "kkr", "kxip", "dd" };
+	// The cricket data's teams, in the order of PTTabHandler's flag slots.
+	static readonly string[] teamLogos = { "MEL", "HBK", "DSR", "CCH", "RVR", "HLH", "VLT", "MTS" };
 
 	static Scenes ()
 	{
 		Arrays["BatStats"] = Numbered ("BatStats", 6);
 		Arrays["BallStats"] = Numbered ("BallStats", 6);
 		Arrays["IconLoader.flags"] = Enum.GetNames (typeof (Enums.FLAGS));
-		Arrays["IconLoader.pTFlags"] = Numbered ("pTFlags", 8);
-		Arrays["ImageContainer.images"] = teamKeys;
+		Arrays["IconLoader.pTFlags"] = teamLogos;
+		Arrays["ImageContainer.images"] = teamLogos;
 		Arrays["ShowPointsTally.teams"] = teamKeys;
 		Arrays["batsmanTabHandler"] = Numbered ("batsman", 2);
 		Arrays["bowlerTabHandler"] = Numbered ("bowler", 2);
@@ -39,6 +41,8 @@ public static class Scenes
 		Row ("SetGullyRanking.itemPrefab", "RankRow", typeof (LDTabHandler));
 		Row ("ScoreCardController.prefab", "ScoreCardRow", typeof (ScoreCardHandler));
 		Row ("PointsTallyController.pTPrefab", "PointsRow", typeof (PTTabHandler));
+		Row ("GetCricketAPI.fixturePrefab", "FixtureRow", typeof (UIListItem), typeof (SCTabHandler));
+		Row ("PlayerUIController.homePanelVert_ContentType1", "PlayerCard", typeof (SelectedPlayerTabHandler));
 		Row ("ViewNewsUIController.viewNewsItemPrefab", "NewsRow", typeof (UIListItem), typeof (ViewNewsHandler));
 		Row ("GamesController.gameTab", "GameTab");
 
@@ -156,7 +160,7 @@ public static class Scenes
 		Place<WishHitDataFetch> (null);
 		Place<GetPlayerDetailedStats> (null);
 		Place<GetCricketAPI> (null);
-		Place<IconLoader> (null);
+		IconLoader icons = Place<IconLoader> (null);
 		Place<ImageContainer> (null);
 		Place<WishCounterManager> (null);
 		Place<ClearData> (null);
@@ -164,18 +168,20 @@ public static class Scenes
 		Place<Basics> (samples);
 		Place<Sequences> (samples);
 
-		// The left panel (name, points) with the sliding menu; the top bar and home tabs over the home panels.
+		// The left panel (name, points) with the sliding menu; the top bar (menu and back buttons) over every panel;
+		// the home title and tabs over the home panels.
 		GameObject left = Node ("leftPanel", canvas);
 		Fields (dui, left, "leftPanelName leftPanelCoins menuPanel");
 		MenuTabController menu = Put<MenuTabController> (dui.menuPanel);
 		Buttons (dui.menuPanel, menu, "HomeBtn_Click MatchCentreBtn_Click ScheduleBtn_Click TicketBtn_Click TeamBtn_Click NewsBtn_Click " +
 			"NewsfeedBtn_Click GullyCricketBtn_Click ProfileBtn_Click TriviaBtn_Click ShareApp_Click SettingBtn_Click SmallIconClick " +
 			"LeaderBoardBtn_Click PredictaBtn_Click GamesBtn_Click ShopBtn_Click");
-		GameObject home = dui.homePanel = Node ("homePanel", dui.gameObject);
-		GameObject bar = Node ("topBar", home);
-		Fields (dui, bar, "homeTitleText settingBtn backBtn");
+		GameObject bar = Node ("topBar", dui.gameObject);
+		Fields (dui, bar, "settingBtn backBtn");
 		Wire (dui.settingBtn, menu.MenuTransition);
 		Wire (dui.backBtn, back.OnBackBtn_Click);
+		GameObject home = dui.homePanel = Node ("homePanel", dui.gameObject);
+		Fields (dui, home, "homeTitleText");
 		Fields (pui, home, "homePanelHor_LayoutParent");
 		Fields (dui, home, "homeContentPanel homePrivirioLionsPanel homeMatchCentrePanel homeSocialFeedsPanel homeNewsPanel " +
 			"homeSchedulePanel homeTicketPanel homeShopPanel homeShareAppPanel");
@@ -212,7 +218,7 @@ public static class Scenes
 		Buttons (dui.homeContentPanel, dc, "ContestBtn_Click TeamBtn_Click MatchCentreBtn_Click ScheduleBtn_Click LatestNewsBtn_Click " +
 			"GullyCricketBtn_Click ShopBtn_Click ExploreBtn_Click TicketBtn_Click PredictaBtn_Click YoutubeBtn_Click InstagramBtn_Click WebsiteBtn_Click");
 
-		// Team: the team's wish tab, the player list (the team's wish row above the rows) and a player card.
+		// Team: the team's wish tab, the player list (the team's wish row above the rows) and the player cards.
 		GameObject team = dui.homePrivirioLionsPanel;
 		Place<WishTeamTabHandler> (team);
 		Fields (pui, team, "playerScrollContainer");
@@ -220,8 +226,7 @@ public static class Scenes
 		teamRow.AddComponent<UIListItem> ();
 		teamRow.AddComponent<WishTeamSelectedhandler> ();
 		Fields (pui, pui.playerScrollContainer, "teamLoader scrollList");
-		SelectedPlayerTabHandler card = Child<SelectedPlayerTabHandler> (team, "PlayerCard");
-		Child<PlayerChildHandler> (card.gameObject, "cardDetails").sptObj = card;
+		Fields (pui, team, "homePanelVert_LayourParent");
 
 		Put<SetPlayerImage> (pui.homePanel_playerDetails);
 		Put<ScoreBoardController> (pui.homePanel_playerDetails);
@@ -297,6 +302,9 @@ public static class Scenes
 		Button (dui.exitPanel, "NoBtn", () => dui.exitPanel.SetActive (false));
 
 		FillAll ();
+		GameObject card = pui.homePanelVert_ContentType1;
+		Child<PlayerChildHandler> (card, "cardDetails").sptObj = card.GetComponent<SelectedPlayerTabHandler> ();
+		Child<RawImage> (card, "photo").texture = icons.playerDefaultIcon;
 		Wire (menu.blocker, menu.MenuTransition);
 		Wire (prediction.TossBtn.gameObject, prediction.OnTossSubmitBtnClick);
 		Wire (prediction.MatchBtn.gameObject, prediction.OnMatchSubmitBtnClick);

@@ -39,7 +39,7 @@ public sealed class Shell
 
 	public void Execute (string line)
 	{
-		Match m = Regex.Match (line.Trim (), @"^(\S+)(?:\s+(\S+))?(?:\s+(\S+))?(?:\s+(.*))?$");
+		Match m = Regex.Match (line.Trim (), @"^(\S+)(?:\s+(""[^""]*""\S*|\S+))?(?:\s+(\S+))?(?:\s+(.*))?$");
 		if (!m.Success || m.Value.StartsWith ("#"))
 			return;
 		string command = m.Groups[1].Value, a = m.Groups[2].Value, b = m.Groups[3].Value;
@@ -49,14 +49,20 @@ public sealed class Shell
 			if (b.Length == 0)
 				Error ("usage: send <object> <method> [arg]");
 			else if (Find (a) is GameObject go) {
-				Send (go, b, rest);
-				EngineHost.RunFrame (0);
+				try {
+					Send (go, b, rest);
+				} catch (TargetInvocationException e) {
+					UnityEngine.Debug.LogException (e.InnerException);
+				} catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException || e is OverflowException) {
+					Error ("bad argument '" + rest + "': " + e.Message);
+				}
+				Frame ();
 			}
 			break;
 		case "key":
 			if (Enum.TryParse (a, true, out KeyCode key)) {
 				EngineHost.PressKey (key);
-				EngineHost.RunFrame (0);
+				Frame ();
 			} else
 				Error ("unknown key '" + a + "'");
 			break;
@@ -81,6 +87,15 @@ public sealed class Shell
 	void Error (string message)
 	{
 		output.WriteLine ("error: " + message);
+	}
+
+	// One frame after a command; when it loads a scene, one more, so the new scene's Start methods have run.
+	void Frame ()
+	{
+		int scenes = SceneKit.Built;
+		EngineHost.RunFrame (0);
+		if (SceneKit.Built != scenes)
+			EngineHost.RunFrame (0);
 	}
 
 	// Runs frames of Step seconds; while a request is in flight, game time waits for real time.
@@ -120,11 +135,11 @@ public sealed class Shell
 		return go.name == name || go.name == name + "(Clone)";
 	}
 
-	// An active object by name or '/'-separated path suffix, "#N" picking the N-th match.
+	// An active object by name or '/'-separated path suffix (quoted where a name has spaces), "#N" picking the N-th match.
 	GameObject Find (string address)
 	{
 		Match m = Regex.Match (address, @"^(.*?)(?:#(\d+))?$");
-		string[] path = m.Groups[1].Value.Split ('/');
+		string[] path = m.Groups[1].Value.Replace ("\"", "").Split ('/');
 		List<GameObject> found = EngineHost.RootObjects.ToList ().SelectMany (Active).Where (go => {
 			Transform t = go.transform;
 			for (int i = path.Length - 1; i >= 0; i--, t = t.parent)
@@ -144,9 +159,9 @@ public sealed class Shell
 		return null;
 	}
 
-	// Calls the method on each of the object's components that has it (as a native plug-in's message does),
-	// else the tap wired to the object under that name, else sets or raises the component member of that name
-	// (e.g. a Toggle's isOn, a Button's onClick).
+	// Calls the method on each of the object's components that has it (as a native plug-in's message does);
+	// else, as a tap on the control does (nothing while it is not interactable), the handler wired to the object
+	// under that name, or the control's member of that name, set or raised (a Toggle's isOn, a Button's onClick).
 	void Send (GameObject go, string method, string arg)
 	{
 		var calls = new List<(object target, MethodInfo method)> ();
@@ -154,12 +169,15 @@ public sealed class Shell
 			for (Type t = c.GetType (); t != null && calls.All (call => call.target != c); t = t.BaseType)
 				if (t.GetMethods (AnyInstance | BindingFlags.DeclaredOnly).FirstOrDefault (m => m.Name == method && m.GetParameters ().Length <= 1) is MethodInfo found)
 					calls.Add ((c, found));
-		if (calls.Count == 0)
+		if (calls.Count == 0) {
+			if (go.GetComponent<Selectable> () is Selectable control && !control.interactable) {
+				Error ("'" + go.name + "' is not interactable");
+				return;
+			}
 			calls.AddRange (SceneKit.TapsOf (go).Where (tap => tap.name == method).Select (tap => (tap.run.Target, tap.run.Method)));
-		if (calls.Count == 0 && Member (go, method, arg))
-			return;
-		if (calls.Count == 0)
-			Error ("'" + go.name + "' has no method '" + method + "'");
+			if (calls.Count == 0 && !Member (go, method, arg))
+				Error ("'" + go.name + "' has no method '" + method + "'");
+		}
 		foreach (var (target, m) in calls)
 			Call (target, m, arg);
 	}
@@ -187,11 +205,7 @@ public sealed class Shell
 	void Call (object target, MethodInfo method, string arg)
 	{
 		ParameterInfo[] parameters = method.GetParameters ();
-		try {
-			method.Invoke (target, parameters.Length == 0 ? null : new[] { Convert (arg, parameters[0].ParameterType) });
-		} catch (TargetInvocationException e) {
-			UnityEngine.Debug.LogError (e.InnerException.ToString ());
-		}
+		method.Invoke (target, parameters.Length == 0 ? null : new[] { Convert (arg, parameters[0].ParameterType) });
 	}
 
 	// The argument as the parameter's type; an object address for a GameObject or component parameter.

@@ -95,6 +95,8 @@ public class DashboardUIController : MonoBehaviour, IErrorMsgNLoader {
         }
         UpdateUserName();
         ShowHomePanel();
+        DashBoardWSHandler.Instance.GetTeamPlayers( () => { ShowSelectedPlayersList(); playerUIController.ShowTeamList(); } );
+        DashBoardWSHandler.Instance.GetLeaderboardRanking( () => OnCoinUpdate( true ) );
     }
 
     internal void UpdateUserName() {
@@ -511,6 +513,7 @@ public class DashboardUIController : MonoBehaviour, IErrorMsgNLoader {
 
     void OnSuccessGetLeaderboardServer() {
         AddItemsToLDVertScrollList();
+        OnCoinUpdate( false );
     }
     #endregion
 

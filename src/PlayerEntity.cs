@@ -195,7 +195,7 @@ public class PlayerEntity
 
     public void LoadImgTexture(CallBack _callBack)
     {
-        callBack = _callBack;
+        callBack += _callBack;
         _LoadImgTexture();
     }
 

@@ -249,6 +249,10 @@ public class PlayerUIController : MonoBehaviour {
             // list.
             wLSPlyHndlr.SetPlayerEntity(DataManager.instance.RajkotPlayers[i], this, i);
             WishTeamTabHandler.instance.wLSPlyHndrl.Add(wLSPlyHndlr);
+            GameObject card = (GameObject)Instantiate(_itemPrefab);
+            card.name = DataManager.instance.RajkotPlayers[i].PlayerName;
+            card.transform.SetParent(homePanelVert_LayourParent.transform, false);
+            card.GetComponent<SelectedPlayerTabHandler>().SetPlayerEntity(DataManager.instance.RajkotPlayers[i], this);
         }
         // The loader is hidden only after every item is created.
         teamLoader.SetActive(false);

@@ -129,7 +129,7 @@ public class SelectedPlayerTabHandler : MonoBehaviour {
 
 	public void WishPlayer()
 	{
-		if (PlayerPrefs.GetString (gameObject.name+"2").Equals ("false")) {
+		if (PlayerPrefs.GetString (gameObject.name+"2", "false").Equals ("false")) {
 			PlayerPrefs.SetString (gameObject.name + "2", "true");
 			// The flag is set to "true" first, so the player count and the global totalWishes each
 			// rise by one per player.

@@ -22,7 +22,7 @@ public sealed class AppSession : IDisposable
 	public readonly StringWriter ServerOutput = new StringWriter();
 	public readonly StringWriter Output = new StringWriter();
 	public readonly Shell Shell;
-	readonly string prefsFile = Path.GetTempFileName();
+	readonly string prefsFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
 	public AppSession(string dataFile = null)
 	{
@@ -48,6 +48,13 @@ public sealed class AppSession : IDisposable
 	{
 		string line = ServerOutput.ToString().Split('\n').Last(l => l.StartsWith("OTP for"));
 		return Regex.Match(line, @"(\d{4})\s*$").Groups[1].Value;
+	}
+
+	/// <summary>Signs the number in through the login scene with the OTP the server printed; ends on the dashboard.</summary>
+	public AppSession SignIn(string phone)
+	{
+		Run("send register_IF_PhoneNo Register_PhoneNo_OnValueChanged " + phone, "send RegisterBtn onClick", "wait 1");
+		return Run("send registerOTP_IF_OTP Register_OTP_OnValueChanged " + LastOtp(), "send SubmitBtn onClick", "wait 2");
 	}
 
 	public void Dispose()

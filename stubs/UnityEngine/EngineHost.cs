@@ -36,15 +36,15 @@ namespace UnityEngine
 		public static void LoadScene(string name)
 		{
 			pendingScene = null;
-			Engine.FlushDestroys();
-			foreach (var go in Engine.objects.ToArray())
-				if (!go.destroyed && go.transform.parent == null && !go.keep && !go.asset) Engine.DestroyNow(go);
-			Time.timeSinceLevelLoad = 0;
 			if (!scenes.TryGetValue(name, out var build))
 			{
 				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been registered.");
 				return;
 			}
+			Engine.FlushDestroys();
+			foreach (var go in Engine.objects.ToArray())
+				if (!go.destroyed && go.transform.parent == null && !go.keep && !go.asset) Engine.DestroyNow(go);
+			Time.timeSinceLevelLoad = 0;
 			Engine.loading = true;
 			try { build(); }
 			finally { Engine.loading = false; }

@@ -24,8 +24,11 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public string tag { get; set; } = "Untagged";
 		public bool activeSelf => m_Active;
-		public bool activeInHierarchy => !destroyed && !dying && m_Active
-			&& (transform.parent == null ? !asset : transform.parent.gameObject.activeInHierarchy);
+		public bool activeInHierarchy => ActiveInTree && !Root.asset;
+
+		// Active ignoring asset-ness, so a prefab's parts can still be looked up.
+		bool ActiveInTree => !destroyed && !dying && m_Active && (transform.parent == null || transform.parent.gameObject.ActiveInTree);
+		GameObject Root => transform.parent == null ? this : transform.parent.gameObject.Root;
 
 		public void SetActive(bool value)
 		{
@@ -67,7 +70,7 @@ namespace UnityEngine
 			var found = new List<T>();
 			void Walk(GameObject go)
 			{
-				if (!includeInactive && !go.activeInHierarchy) return;
+				if (!includeInactive && !go.ActiveInTree) return;
 				found.AddRange(go.GetComponents<T>());
 				foreach (var child in go.transform.children) Walk(child.gameObject);
 			}
@@ -84,7 +87,7 @@ namespace UnityEngine
 		public T GetComponentInParent<T>()
 		{
 			for (var t = transform; t != null; t = t.parent)
-				if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent(typeof(T)) is T c) return c;
+				if (t.gameObject.ActiveInTree && t.gameObject.GetComponent(typeof(T)) is T c) return c;
 			return default;
 		}
 

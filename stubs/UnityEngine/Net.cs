@@ -33,8 +33,9 @@ namespace UnityEngine
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
+			string target = Target(url);
 			Interlocked.Increment(ref pending);
-			Task.Run(() => Fetch(form));
+			Task.Run(() => Fetch(target, form));
 		}
 
 		public string url { get; }
@@ -55,11 +56,12 @@ namespace UnityEngine
 
 		public void Dispose() => cancel.Cancel();
 
-		async Task Fetch(WWWForm form)
+		async Task Fetch(string target, WWWForm form)
 		{
 			try
 			{
-				var request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, Target(url));
+				if (target == null) throw new HttpRequestException("Cannot resolve destination host (SERVER_URL is not set)");
+				var request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, target);
 				if (form != null) request.Content = new FormUrlEncodedContent(form.fields);
 				using (var response = await client.SendAsync(request, cancel.Token))
 				{
@@ -85,9 +87,8 @@ namespace UnityEngine
 				int path = start < 0 ? -1 : url.IndexOfAny(new[] { '/', '?' }, start + 3);
 				return ServerUrl.TrimEnd('/') + (path < 0 ? "/" : url.Substring(path));
 			}
-			var host = new Uri(url).Host;
-			if (host == "127.0.0.1" || host == "localhost") return url;
-			throw new HttpRequestException("Cannot resolve destination host (SERVER_URL is not set)");
+			bool local = Uri.TryCreate(url, UriKind.Absolute, out var uri) && (uri.Host == "127.0.0.1" || uri.Host == "localhost");
+			return local ? url : null;
 		}
 	}
 

@@ -20,6 +20,17 @@ namespace UnityEngine.Events
 		public void RemoveAllListeners() => calls.Clear();
 		public void Invoke() { foreach (var call in calls.ToArray()) call(); }
 	}
+
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	[Serializable]
+	public class UnityEvent<T0>
+	{
+		[NonSerialized] readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+
+		public void AddListener(UnityAction<T0> call) => calls.Add(call);
+		public void Invoke(T0 arg0) { foreach (var call in calls.ToArray()) call(arg0); }
+	}
 }
 
 namespace UnityEngine.EventSystems
@@ -145,10 +156,25 @@ namespace UnityEngine.UI
 	// A tap selects the field and gives it the focus, which it keeps until another object is selected.
 	public class InputField : Selectable, IPointerClickHandler, IDeselectHandler
 	{
+		[Serializable] public class OnChangeEvent : UnityEvent<string> { }
+
 		[SerializeField] string m_Text = "";
+		[SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
 		bool focused;
 
-		public string text { get => m_Text; set => m_Text = value ?? ""; }
+		public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
+
+		// A new text raises onValueChanged, as typing does.
+		public string text
+		{
+			get => m_Text;
+			set
+			{
+				if (m_Text == (value ?? "")) return;
+				m_Text = value ?? "";
+				m_OnValueChanged.Invoke(m_Text);
+			}
+		}
 		public bool isFocused => focused && EventSystem.Selected == gameObject;
 
 		public void OnPointerClick(PointerEventData eventData)

@@ -1,7 +1,8 @@
 // Stand-in for the app's dashboard service (Constants.SERVICE_URL) and its news list (Constants.TICKER_NEWS_URL):
 // the team's players, the live match played over by over from the "dashboard" data (one over per score poll),
 // the team's score cards and stats worked out from the "cricket" fixtures and the players' season, news, games,
-// the leaderboard from the users' points, the week's trivia ranking, the day's match count and profile edits.
+// the leaderboard from the users' points, the week's trivia ranking, the match count of the predictions' day and
+// profile edits.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,12 +13,10 @@ namespace ServerStandIn
 	public sealed class DashboardService
 	{
 		readonly StandInServer server;
-		int playedOvers;
 
 		DashboardService (StandInServer server)
 		{
 			this.server = server;
-			playedOvers = (int) Dashboard["live_match"]["played_overs"];
 		}
 
 		public static void Register (StandInServer server)
@@ -41,6 +40,13 @@ namespace ServerStandIn
 
 		JsonNode Live => Dashboard["live_match"];
 
+		/// <summary>Overs bowled so far in the live match, kept in the data.</summary>
+		int PlayedOvers
+		{
+			get { return (int) Live["played_overs"]; }
+			set { Live["played_overs"] = value; }
+		}
+
 		JsonNode Fixture => Cricket["fixtures"].AsArray ().First (m => (string) m["match_id"] == (string) Live["fixture"]);
 
 		string TeamId => (string) Dashboard["team_id"];
@@ -60,7 +66,7 @@ namespace ServerStandIn
 		object ScoreUpdate ()
 		{
 			Dictionary<string, object> match = LiveMatch (out int maxOvers);
-			playedOvers = Math.Min (playedOvers + 1, maxOvers);
+			PlayedOvers = Math.Min (PlayedOvers + 1, maxOvers);
 			return Data (match);
 		}
 
@@ -128,7 +134,7 @@ namespace ServerStandIn
 			string[] teams = Fixture["teams"].AsArray ().Select (t => (string) t).ToArray ();
 			maxOvers = innings.Sum (i => i["overs"].AsArray ().Count);
 			List<Innings> played = new List<Innings> ();
-			int left = playedOvers;
+			int left = PlayedOvers;
 			foreach (JsonNode data in innings)
 			{
 				if (left <= 0)
@@ -146,7 +152,7 @@ namespace ServerStandIn
 			bool complete = played.Count == 2 && played[1].Over;
 			string status = played.Count == 0 ? "Match starts at " + ((string) Fixture["start"]).Split (", ")[1]
 				: complete ? Result (played[0].Team, played[0].Runs, played[1].Team, played[1].Runs, played[1].Wickets)
-				: played[0].Over ? (string) Team (innings[1]["team"].ToString ())["name"] + " need " + (played[0].Runs + 1 - (played.Count == 2 ? played[1].Runs : 0))
+				: played[0].Over ? (string) Team ((string) innings[1]["team"])["name"] + " need " + (played[0].Runs + 1 - (played.Count == 2 ? played[1].Runs : 0))
 					+ " runs in " + (innings[1]["overs"].AsArray ().Count * 6 - (played.Count == 2 ? played[1].Balls : 0)) + " balls"
 				: (string) Live["tossstatus"];
 			Dictionary<string, object> match = Match (Fixture, played.Count == 0 ? "preview" : complete ? "complete" : "inprogress", status,
@@ -269,10 +275,11 @@ namespace ServerStandIn
 					["points"] = ((int) s["points"]).ToString (), ["submited_date"] = (string) s["submited_date"], ["rank"] = (i + 1).ToString () }).ToList ();
 		}
 
-		/// <summary>The fixtures on the live match's day.</summary>
+		/// <summary>The fixtures on the day of the match that fans predict today.</summary>
 		object MatchCount ()
 		{
-			string day = ((string) Fixture["start"]).Split (", ")[0];
+			JsonNode predicted = Cricket["fixtures"].AsArray ().First (m => (string) m["match_id"] == (string) server.State.Data["predictions"]["match_id"]);
+			string day = ((string) predicted["start"]).Split (", ")[0];
 			int count = Cricket["fixtures"].AsArray ().Count (m => ((string) m["start"]).Split (", ")[0] == day);
 			Dictionary<string, object> reply = Reply.Ok (count == 1 ? "There is 1 match today." : "There are " + count + " matches today.");
 			reply["match_count"] = count.ToString ();

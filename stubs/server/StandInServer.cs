@@ -69,6 +69,7 @@ namespace ServerStandIn
 			PredictionService.Register (this);
 			CricketService.Register (this);
 			WishService.Register (this);
+			DashboardService.Register (this);
 			ImageService.Register (this);
 			listener.Prefixes.Add (Url + "/");
 			listener.Start ();
