@@ -279,7 +279,7 @@ public sealed class Shell
 	static string Size (Component c)
 	{
 		Vector2 size = ((RectTransform) c.transform).sizeDelta;
-		return " " + size.x + "x" + size.y;
+		return string.Format (CultureInfo.InvariantCulture, " {0}x{1}", size.x, size.y);
 	}
 
 	static string Quote (string text)
