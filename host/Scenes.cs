@@ -34,7 +34,7 @@ public static class Scenes
 		Shapes["profileImg"] = go => go.AddComponent<MeshRenderer> ();
 		Shapes["ViewNewsHandler.img"] = go => go.AddComponent<MeshRenderer> ();
 		Shapes["TossToggles"] = Shapes["MatchToggles"] = go => Child<Text> (go, "Label");
-		Shapes["TabPanel.btns"] = go => { Child<Image> (go, "highlighter"); go.AddComponent<TabPanelBtn> (); };
+		Shapes["TabPanel.btns"] = go => Child<Image> (go, "highlighter");
 		Row ("PlayerUIController.itemPrefab", "PlayerRow", typeof (WishListSelectedPlayerHandler));
 		Row ("PlayerUIController.homePanelHor_ContentType1", "HomeTab", typeof (Button), typeof (Text), typeof (HorizontalTabHandler));
 		Row ("DashboardUIController.lD_ContentPrefab", "LeaderRow", typeof (LDTabHandler));
@@ -45,6 +45,7 @@ public static class Scenes
 		Row ("PlayerUIController.homePanelVert_ContentType1", "PlayerCard", typeof (SelectedPlayerTabHandler));
 		Row ("ViewNewsUIController.viewNewsItemPrefab", "NewsRow", typeof (UIListItem), typeof (ViewNewsHandler));
 		Row ("GamesController.gameTab", "GameTab");
+		Row ("FixturesManager.filterTabPrefab", "FilterTab", typeof (FilterTab));
 
 		Parents["ScoreTabController.batsmanTabHandler"] = Parents["ScoreTabController.bowlerTabHandler"] = "content";
 		Parents["GLStatsController.teamHandler"] = Parents["GLStatsController.playerTabHandler"] = "content";
@@ -53,7 +54,6 @@ public static class Scenes
 		Parents["PredictionManager.TossToggles"] = Parents["PredictionManager.TossBtn"] = "tossContent";
 		Parents["PredictionManager.MatchToggles"] = Parents["PredictionManager.MatchBtn"] = "matchContent";
 		Parents["GamesController.container"] = "gamePopUp";
-		Skip.Add ("TabPanelBtn.panel");
 	}
 
 	// A prefab field: its object is named for its rows and carries the row's scripts.
@@ -153,7 +153,7 @@ public static class Scenes
 		PlayerUIController pui = Place<PlayerUIController> (canvas);
 		Place<PlayerController> (canvas);
 		AndroidBackBtnHandler back = Place<AndroidBackBtnHandler> (canvas);
-		Place<ScrollController> (canvas);
+		ScrollController scroll = Place<ScrollController> (canvas);
 		GameObject selection = Place<PlayerSelection> (canvas).gameObject;
 		PopUp (canvas);
 		Place<DashBoardWSHandler> (null);
@@ -213,7 +213,8 @@ public static class Scenes
 		HomeContentController content = Put<HomeContentController> (dui.homeContentPanel);
 		Fields (content, dui.homeContentPanel, "updateHomeScore setHomeScrolling");
 		Button (content.updateHomeScore.gameObject, "MoreDetailsBtn", mcc.MoreDetailsBtn_Click);
-		Child<Image> (dui.homeContentPanel, "banner").gameObject.AddComponent<ImageTransition> ().time = 12;
+		ImageTransition banner = Child<Image> (dui.homeContentPanel, "banner").gameObject.AddComponent<ImageTransition> ();
+		banner.time = 12;
 		Fields (dui, dui.homeContentPanel, "tickerPanel");
 		Buttons (dui.homeContentPanel, dc, "ContestBtn_Click TeamBtn_Click MatchCentreBtn_Click ScheduleBtn_Click LatestNewsBtn_Click " +
 			"GullyCricketBtn_Click ShopBtn_Click ExploreBtn_Click TicketBtn_Click PredictaBtn_Click YoutubeBtn_Click InstagramBtn_Click WebsiteBtn_Click");
@@ -248,10 +249,14 @@ public static class Scenes
 		GameObject schedule = dui.homeSchedulePanel;
 		Fields (dui, schedule, "fixturesScrollList");
 		Put<FixturesManager> (schedule);
-		Put<FilterTabContainer> (schedule).tabDiff = 1.5f;
-		Child<FilterTab> (schedule, "FilterTab");
+		scroll.fixtureScrollContainer = dui.fixturesScrollList.gameObject;
+		scroll.playerScrollContainer = pui.playerScrollContainer;
 		CustomToggleCntrl filters = Child<CustomToggleCntrl> (schedule, "FilterToggle");
-		Child<UIActionBtn> (schedule, "FilterBtn");
+		Fields (filters, filters.gameObject, "popupContainer");
+		Put<FilterTabContainer> (filters.popupContainer).tabDiff = 1.5f;
+		UIActionBtn filterBtn = Child<UIActionBtn> (schedule, "FilterBtn");
+		filterBtn.scriptWithMethodToInvoke = filters;
+		filterBtn.methodToInvoke = "ToggleState";
 		Put<TicketController> (dui.homeTicketPanel);
 		Put<ShopController> (dui.homeShopPanel);
 
@@ -310,6 +315,8 @@ public static class Scenes
 		Wire (prediction.MatchBtn.gameObject, prediction.OnMatchSubmitBtnClick);
 		Button (games.gamePopUp, "BackBtn", games.OnClickBackBtn);
 		Child<Image> (pui.homePanelHor_ContentType1, "highlighter").gameObject.AddComponent<SetHighlighterSize> ();
+		((RectTransform) pui.homePanelHor_ContentType1.transform).sizeDelta = new Vector2 (240, 100);
+		banner.GetComponent<Image> ().sprite = banner.contestImg1;
 		dui.profileSaveBtn.SetActive (false);
 		Hide (dui.profilePanel, settings, dui.faqsPanel, dui.privacyPolicyPanel, dui.termsNConditionsPanel, dui.contactUsPanel,
 			dui.aboutUsPanel, dui.leaderBoardPanel, dui.triviaContentPanel, dui.triviaPanel, dui.triviaProgressPanel,

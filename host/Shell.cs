@@ -208,7 +208,8 @@ public sealed class Shell
 		method.Invoke (target, parameters.Length == 0 ? null : new[] { Convert (arg, parameters[0].ParameterType) });
 	}
 
-	// The argument as the parameter's type; an object address for a GameObject or component parameter.
+	// The argument as the parameter's type; an object address for a GameObject or component parameter, an event name
+	// (e.g. TAP) for an EZ GUI control's pointer info.
 	object Convert (string arg, Type type)
 	{
 		if (type == typeof (string))
@@ -221,6 +222,8 @@ public sealed class Shell
 			return type.IsValueType ? Activator.CreateInstance (type) : null;
 		if (type.IsEnum)
 			return Enum.Parse (type, arg, true);
+		if (type == typeof (POINTER_INFO).MakeByRefType ())
+			return new POINTER_INFO { evt = (POINTER_INFO.INPUT_EVENT) Convert (arg, typeof (POINTER_INFO.INPUT_EVENT)) };
 		return System.Convert.ChangeType (arg, type, CultureInfo.InvariantCulture);
 	}
 
@@ -272,6 +275,11 @@ public sealed class Shell
 		case MeshRenderer m:
 			Texture photo = m.material.mainTexture;
 			return photo ? "texture " + photo.width + "x" + photo.height : null;
+		case Camera _:
+			Vector3 p = c.transform.position;
+			return string.Format (CultureInfo.InvariantCulture, "camera at ({0:0.##}, {1:0.##}, {2:0.##})", p.x, p.y, p.z);
+		case Canvas _:
+			return "canvas" + Size (c);
 		}
 		return null;
 	}

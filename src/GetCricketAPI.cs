@@ -12,6 +12,7 @@ public class GetCricketAPI : MonoBehaviour
     public DashboardUIController dashboardUIController;
     public UIListItem fixturePrefab;
     public ShowTournamentStats tournamentStats;
+    public FixturesManager fixturesManager;
 
     List<GameObject> fixtureRows = new List<GameObject>();
     CallBack pointsTallyCallBack;
@@ -87,6 +88,7 @@ public class GetCricketAPI : MonoBehaviour
             SetTeam(match, match.ScoreTeamList[0], scTab.scoreT1, scTab.teamIcon1);
             SetTeam(match, match.ScoreTeamList[1], scTab.scoreT2, scTab.teamIcon2);
             fixtureRows.Add(scTab.gameObject);
+            fixturesManager.AddFilters(match);
         }
     }
 

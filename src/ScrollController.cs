@@ -4,8 +4,8 @@ using DG.Tweening;
 
 public class ScrollController : MonoBehaviour {
 
-	GameObject fixtureScrollContainer;
-	GameObject playerScrollContainer;
+	public GameObject fixtureScrollContainer;
+	public GameObject playerScrollContainer;
 
 	/// <summary>
 	/// PLAYER_SCROLL is 0, so a new serialized field defaults to it.

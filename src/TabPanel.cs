@@ -6,6 +6,7 @@ public class TabPanel : MonoBehaviour {
 	public Button[] btns;
 
 	void Start () {
+		InitilizeTabs ();
 	}
 	
 	internal void SetButtons(Button[] _btns)

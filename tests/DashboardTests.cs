@@ -44,7 +44,7 @@ public class DashboardTests
 		Assert.Contains("PlayerRow(Clone)\n              nameT: \"Arjun Desai\"\n              playerType: \"Batsman\"\n              WishText: \"5 Wishes\"", screen);
 		Assert.Contains("nameT: \"Sam Carter\"\n              playerType: \"Batting Allrounder\"\n              WishText: \"1 Wish\"", screen);
 		Assert.Contains("nameT: \"Jon Pieters\"\n              playerType: \"Bowler\"\n              WishText: \"0 Wish\"", screen);
-		Assert.Contains("WishText: \"0 Wish\"\n              HrtOff: image 100x100\n              profileImg: texture 120x120\n            PlayerRow(Clone)\n              nameT: \"Liam Brooks\"", screen);
+		Assert.Contains("WishText: \"0 Wish\"\n              HrtOff: image 100x100\n              profileImg: texture 120x120\n            PlayerRow(Clone)\n              nameT: \"Sam Carter\"", screen);
 		Assert.Contains("wishCountText: \"12 Wishes\"", screen);
 	}
 

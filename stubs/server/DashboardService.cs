@@ -150,11 +150,21 @@ namespace ServerStandIn
 				}
 			}
 			bool complete = played.Count == 2 && played[1].Over;
-			string status = played.Count == 0 ? "Match starts at " + ((string) Fixture["start"]).Split (", ")[1]
-				: complete ? Result (played[0].Team, played[0].Runs, played[1].Team, played[1].Runs, played[1].Wickets)
-				: played[0].Over ? (string) Team ((string) innings[1]["team"])["name"] + " need " + (played[0].Runs + 1 - (played.Count == 2 ? played[1].Runs : 0))
-					+ " runs in " + (innings[1]["overs"].AsArray ().Count * 6 - (played.Count == 2 ? played[1].Balls : 0)) + " balls"
-				: (string) Live["tossstatus"];
+			Innings now = played.LastOrDefault (), chase = played.Count == 2 ? played[1] : null;
+			string status = (string) Live["tossstatus"];
+			if (played.Count == 0)
+			{
+				status = "Match starts at " + ((string) Fixture["start"]).Split (", ")[1];
+			}
+			else if (complete)
+			{
+				status = Result (played[0].Team, played[0].Runs, chase.Team, chase.Runs, chase.Wickets);
+			}
+			else if (played[0].Over)
+			{
+				status = (string) Team ((string) innings[1]["team"])["name"] + " need " + (played[0].Runs + 1 - (chase?.Runs ?? 0)) + " runs in "
+					+ (innings[1]["overs"].AsArray ().Count * 6 - (chase?.Balls ?? 0)) + " balls";
+			}
 			Dictionary<string, object> match = Match (Fixture, played.Count == 0 ? "preview" : complete ? "complete" : "inprogress", status,
 				played.Select (i => (i.Team, i.Runs, i.Wickets, i.Balls)));
 			foreach (string key in new[] { "series_id", "series_name", "tossstatus", "toss_winner_id" })
@@ -164,22 +174,24 @@ namespace ServerStandIn
 			match["match_desc"] = "Match " + (string) Fixture["match_id"];
 			match["type"] = "T20";
 			match["day_night"] = "1";
-			match["winning_team_id"] = complete ? Winner (played[0].Team, played[0].Runs, played[1].Team, played[1].Runs) : string.Empty;
-			Innings now = played.LastOrDefault ();
+			match["winning_team_id"] = complete ? Winner (played[0].Team, played[0].Runs, chase.Team, chase.Runs) : string.Empty;
 			match["miniscore"] = new Dictionary<string, object> {
-				["batting"] = new Dictionary<string, object> {
-					["team_name"] = now == null ? string.Empty : (string) Team (now.Team)["name"], ["team_id"] = now?.Team ?? string.Empty,
-					["team_score"] = now == null ? string.Empty : now.Runs + "/" + now.Wickets,
-					["batsman"] = now == null ? new List<object> () : new[] { now.Striker, now.NonStriker }.Where (b => b < now.Batsmen.Count).Select (b => (object) new Dictionary<string, string> {
-						["name"] = (string) now.Data["batting_order"][b], ["runs"] = now.Batsmen[b][0].ToString (), ["balls"] = now.Batsmen[b][1].ToString (),
-						["fours"] = now.Batsmen[b][2].ToString (), ["sixes"] = now.Batsmen[b][3].ToString () }).ToList () },
-				["bowling"] = new Dictionary<string, object> {
-					["team_name"] = now == null ? string.Empty : (string) Team (now.Bowling)["name"], ["team_id"] = now?.Bowling ?? string.Empty,
-					["team_score"] = played.Count == 2 && now == played[1] ? played[0].Runs + "/" + played[0].Wickets : string.Empty,
-					["bowler"] = now == null ? new List<object> () : now.BowlerOrder.Take (2).Select (b => (object) new Dictionary<string, string> {
-						["name"] = b, ["overs"] = Overs (now.Bowlers[b][0]), ["maiden"] = now.Bowlers[b][1].ToString (),
-						["runs"] = now.Bowlers[b][2].ToString (), ["wkts"] = now.Bowlers[b][3].ToString () }).ToList () } };
+				["batting"] = Side (now?.Team, now, "batsman", now == null ? null : new[] { now.Striker, now.NonStriker }.Where (b => b < now.Batsmen.Count)
+					.Select (b => new Dictionary<string, string> { ["name"] = (string) now.Data["batting_order"][b], ["runs"] = now.Batsmen[b][0].ToString (),
+						["balls"] = now.Batsmen[b][1].ToString (), ["fours"] = now.Batsmen[b][2].ToString (), ["sixes"] = now.Batsmen[b][3].ToString () })),
+				["bowling"] = Side (now?.Bowling, chase == null ? null : played[0], "bowler", now?.BowlerOrder.Take (2)
+					.Select (b => new Dictionary<string, string> { ["name"] = b, ["overs"] = Overs (now.Bowlers[b][0]), ["maiden"] = now.Bowlers[b][1].ToString (),
+						["runs"] = now.Bowlers[b][2].ToString (), ["wkts"] = now.Bowlers[b][3].ToString () })) };
 			return match;
+		}
+
+		/// <summary>One side of the mini score: the team, its innings score if it has batted, and its players on the field.</summary>
+		Dictionary<string, object> Side (string team, Innings innings, string playersKey, IEnumerable<Dictionary<string, string>> players)
+		{
+			return new Dictionary<string, object> {
+				["team_name"] = team == null ? string.Empty : (string) Team (team)["name"], ["team_id"] = team ?? string.Empty,
+				["team_score"] = innings == null ? string.Empty : innings.Runs + "/" + innings.Wickets,
+				[playersKey] = players?.ToList () ?? new List<Dictionary<string, string>> () };
 		}
 
 		static string Winner (string first, int firstRuns, string second, int secondRuns)
