@@ -342,7 +342,7 @@ public class LoginUIController : MonoBehaviour, IErrorMsgNLoader
         else
         {
             // The OTP must be exactly 4 characters long, for example "1234".
-            if (LoginManager.instance.registerOTP.Length > 4)
+            if (LoginManager.instance.registerOTP.Length != 4)
             {
                 errorResp = "Please enter valid OTP.";
                 return false;

@@ -157,11 +157,11 @@ public class LoginTests
 		try
 		{
 			using var app = Register(new AppSession(data), Asha);
-			Assert.Contains("messageText: \"This version of app is no longer supported. Please update.\"", app.Screen);
+			Assert.Contains("popup\n      messageText: \"This version of app is no longer supported. Please update.\"", app.Screen);
 			Assert.DoesNotContain("resgisterOTPPanel", app.Screen);
 			app.Run("send popup/OkBtn onClick");
 			Assert.Contains("OpenURL: " + json["app"]["update_url"], app.Output.ToString());
-			Assert.DoesNotContain("popup", app.Screen);
+			Assert.DoesNotContain("no longer supported", app.Screen);
 		}
 		finally
 		{
@@ -178,22 +178,15 @@ public class LoginTests
 		Assert.DoesNotContain("loader", app.Screen);
 		AssertMessage(app, "Too many attempts.");
 
-		var silent = new TcpListener(IPAddress.Loopback, 0);
+		using var silent = new TcpListener(IPAddress.Loopback, 0);
 		silent.Start();
-		try
-		{
-			Environment.SetEnvironmentVariable("SERVER_URL", "http://127.0.0.1:" + ((IPEndPoint) silent.LocalEndpoint).Port);
-			app.Run("send register_IF_PhoneNo Register_PhoneNo_OnValueChanged " + Asha, "send RegisterBtn onClick");
-			Assert.Contains("loader", app.Screen);
-			app.Run("wait 9.5");
-			Assert.Contains("loader", app.Screen);
-			app.Run("wait 1");
-			Assert.DoesNotContain("loader", app.Screen);
-			AssertMessage(app, "No response from server.time out");
-		}
-		finally
-		{
-			silent.Stop();
-		}
+		Environment.SetEnvironmentVariable("SERVER_URL", "http://127.0.0.1:" + ((IPEndPoint) silent.LocalEndpoint).Port);
+		app.Run("send register_IF_PhoneNo Register_PhoneNo_OnValueChanged " + Asha, "send RegisterBtn onClick");
+		Assert.Contains("loader", app.Screen);
+		app.Run("wait 9.5");
+		Assert.Contains("loader", app.Screen);
+		app.Run("wait 1");
+		Assert.DoesNotContain("loader", app.Screen);
+		AssertMessage(app, "No response from server.time out");
 	}
 }

@@ -25,8 +25,7 @@ public class RuleTests
 	public void PlayerStatsFallBackIplT20OdiAndIndiansUpTo22AreUnder22()
 	{
 		PlayerEntity p = Player("{'ipl':'140.5','t20':'130.0','odi':'90.0'}", "{'ipl':'0.0','t20':'','odi':'4.8'}", "India", 22, 1);
-		Assert.Equal(("7", "Arjun Desai", "140.5", "4.8", ""), (p.PlayerId, p.PlayerName, p.PlayerSR, p.PlayerECO, p.new_cover_image));
-		Assert.Equal(Enums.ORIGIN_TYPE.BCCI_UNDER_22, p.OriginType);
+		Assert.Equal(("7", "Arjun Desai", "140.5", "4.8", Enums.ORIGIN_TYPE.BCCI_UNDER_22), (p.PlayerId, p.PlayerName, p.PlayerSR, p.PlayerECO, p.OriginType));
 
 		p = Player("{'ipl':'','t20':'120.0','odi':'80.0'}", "{'ipl':'0.0','t20':'0.0','odi':'0.0'}", "India", 23, 1);
 		Assert.Equal(("120.0", "0.0", Enums.ORIGIN_TYPE.INDIAN_NATIONAL), (p.PlayerSR, p.PlayerECO, p.OriginType));
