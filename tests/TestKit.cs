@@ -17,6 +17,7 @@ using Xunit;
 public sealed class AppSession : IDisposable
 {
 	static Dictionary<FieldInfo, object> initialStatics;
+	static bool warm;
 
 	public readonly StandInServer Server;
 	public readonly StringWriter ServerOutput = new StringWriter();
@@ -26,6 +27,13 @@ public sealed class AppSession : IDisposable
 
 	public AppSession(string dataFile = null)
 	{
+		if (!warm)
+		{
+			// A first run through the dashboard, so that no test waits on the process's cold start.
+			warm = true;
+			using (var first = new AppSession())
+				first.Run("send registerPanel/SkipBtn onClick", "wait 3");
+		}
 		RestoreStatics();
 		Server = StandInServer.Start(0, dataFile, ServerOutput);
 		Environment.SetEnvironmentVariable("SERVER_URL", Server.Url);
@@ -53,7 +61,7 @@ public sealed class AppSession : IDisposable
 	/// <summary>Signs the number in through the login scene with the OTP the server printed; ends on the dashboard.</summary>
 	public AppSession SignIn(string phone)
 	{
-		Run("send register_IF_PhoneNo Register_PhoneNo_OnValueChanged " + phone, "send RegisterBtn onClick", "wait 1");
+		Run("send register_IF_PhoneNo Register_PhoneNo_OnValueChanged " + phone, "send RegisterBtn onClick", "wait 2");
 		return Run("send registerOTP_IF_OTP Register_OTP_OnValueChanged " + LastOtp(), "send SubmitBtn onClick", "wait 2");
 	}
 
