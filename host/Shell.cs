@@ -166,7 +166,7 @@ public sealed class Shell
 	{
 		var calls = new List<(object target, MethodInfo method)> ();
 		foreach (Component c in go.GetComponents<Component> ())
-			for (Type t = c.GetType (); t != null && calls.All (call => call.target != c); t = t.BaseType)
+			for (Type t = c.GetType (); t != null && calls.All (call => call.target != (object) c); t = t.BaseType)
 				if (t.GetMethods (AnyInstance | BindingFlags.DeclaredOnly).FirstOrDefault (m => m.Name == method && m.GetParameters ().Length <= 1) is MethodInfo found)
 					calls.Add ((c, found));
 		if (calls.Count == 0) {
