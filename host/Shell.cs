@@ -33,7 +33,7 @@ public sealed class Shell
 		EngineHost.Output = output.WriteLine;
 		Scenes.Register ();
 		EngineHost.LoadScene ("UserLogin");
-		EngineHost.RunFrame (0);
+		EngineHost.RunFrame (Step);
 		return new Shell (output);
 	}
 
@@ -89,13 +89,14 @@ public sealed class Shell
 		output.WriteLine ("error: " + message);
 	}
 
-	// One frame after a command; when it loads a scene, one more, so the new scene's Start methods have run.
+	// One frame (a tap or a key press comes within a frame) after a command; when it loads a scene, one more, so
+	// the new scene's Start methods have run.
 	void Frame ()
 	{
 		int scenes = SceneKit.Built;
-		EngineHost.RunFrame (0);
+		EngineHost.RunFrame (Step);
 		if (SceneKit.Built != scenes)
-			EngineHost.RunFrame (0);
+			EngineHost.RunFrame (Step);
 	}
 
 	// Runs frames of Step seconds; while a request is in flight, game time waits for real time.
