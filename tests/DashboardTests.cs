@@ -111,7 +111,7 @@ public class DashboardTests
 	[Fact]
 	public void NewsRowsShowTruncatedHeadlinesAndOpenTheirArticle()
 	{
-		using var app = new AppSession().Run("send registerPanel/SkipBtn onClick", "wait 2");
+		using var app = AppSession.Guest();
 		Menu(app, "NewsBtn").Run("wait 1");
 		Assert.Contains("NewsRow(Clone)\n              headlineTxt: \"Lions hold their nerve..\"\n              img: texture 300x200", app.Screen);
 		Assert.Contains("headlineTxt: \"Desert Riders come..\"", app.Screen);
@@ -147,7 +147,7 @@ public class DashboardTests
 		Assert.Contains("messageText: \"This email id is already registered with another account.\"", app.Screen);
 		Assert.Equal("", app.Server.State.UserById("2").EmailId);
 
-		using var guest = new AppSession().Run("send registerPanel/SkipBtn onClick", "wait 2");
+		using var guest = AppSession.Guest();
 		Menu(guest, "ProfileBtn");
 		Assert.Contains("messageText: \"Please sign up to use this feature.\"", guest.Screen);
 		guest.Run("send popup/OkBtn onClick", "wait 1");
@@ -178,7 +178,7 @@ public class DashboardTests
 	[Fact]
 	public void GamesListShowsTabsAndOpensTheStoreLink()
 	{
-		using var app = new AppSession().Run("send registerPanel/SkipBtn onClick", "wait 2");
+		using var app = AppSession.Guest();
 		Menu(app, "GamesBtn").Run("wait 1");
 		Assert.Contains("GameTab(Clone)\n            img: texture 256x256 100x100\n            text: \"Play Cricket Blitz\"", app.Screen);
 		Assert.Contains("text: \"Play Lions Runner\"", app.Screen);

@@ -9,11 +9,6 @@ public class NavigationTests
 {
 	const string Back = "send AndroidBackBtnHandler OnBackBtn_Click";
 
-	static AppSession Guest()
-	{
-		return new AppSession().Run("send SkipBtn onClick", "wait 1");
-	}
-
 	static AppSession Menu(AppSession app, string button)
 	{
 		return app.Run("send settingBtn onClick", "wait 0.3", "send menuPanel/" + button + " onClick", "wait 0.3");
@@ -32,7 +27,7 @@ public class NavigationTests
 	[Fact]
 	public void MatchCentreTabsShowOnePanelWithItsTabAndWebView()
 	{
-		using var app = Guest().Run("send homeContentPanel/MatchCentreBtn onClick");
+		using var app = AppSession.Guest().Run("send homeContentPanel/MatchCentreBtn onClick");
 		Assert.Contains("homeMatchCentrePanel\n        mHomePanel\n          ScoreUpdateBtn: button", app.Screen);
 		Assert.DoesNotContain("web view:", app.Screen);
 
@@ -64,7 +59,7 @@ public class NavigationTests
 	[Fact]
 	public void SocialFeedsLoadTwitterThenFacebookAndHideOnLeaving()
 	{
-		using var app = Guest().Run("send HomeTab#4 HomePanelSel_Click");
+		using var app = AppSession.Guest().Run("send HomeTab#4 HomePanelSel_Click");
 		Assert.Contains("homeTitleText: \"Social\"", app.Screen);
 		Assert.Contains("twitterBtn: button (disabled)\n            highlighter: image 100x100\n          facebookBtn: button\n", app.Screen);
 		Assert.EndsWith("web view: http://feeds.example/news/twitter\n", app.Screen);
@@ -77,7 +72,7 @@ public class NavigationTests
 	[Fact]
 	public void SettingsPagesShowAloneAndBackReturnsToTheList()
 	{
-		using var app = Menu(Guest(), "SettingBtn");
+		using var app = Menu(AppSession.Guest(), "SettingBtn");
 		Assert.Contains("settingPanel\n      settingPanelContainer\n        FAQs: button\n", app.Screen);
 		var pages = new Dictionary<string, string> { ["FAQs"] = "faqsPanel\n        title: \"FAQs\"",
 			["PrivacyPolicy"] = "privacyPolicyPanel\n        title: \"Privacy Policy\"",
@@ -99,7 +94,7 @@ public class NavigationTests
 	[Fact]
 	public void ShopAndTicketPanelsAndOutsideLinks()
 	{
-		using var app = Guest().Run("send homeContentPanel/ShopBtn onClick");
+		using var app = AppSession.Guest().Run("send homeContentPanel/ShopBtn onClick");
 		Assert.Contains("homeTitleText: \"GL Shop\"", app.Screen);
 		Assert.DoesNotContain("(disabled), \"", app.Screen);
 		Menu(app, "TicketBtn");
@@ -116,7 +111,7 @@ public class NavigationTests
 	[Fact]
 	public void MenuSlidesTheCameraBlocksInputAndEachButtonClosesIt()
 	{
-		using var app = Guest();
+		using var app = AppSession.Guest();
 		Assert.Contains("Main Camera: camera at (0, 0, 0)", app.Screen);
 		app.Run("send settingBtn onClick", "wait 0.1");
 		Assert.InRange(CameraX(app), -5.9f, -0.1f);
@@ -143,7 +138,7 @@ public class NavigationTests
 	[Fact]
 	public void BackButtonTakesEachScreenToItsParent()
 	{
-		using var app = Guest().Run("send homeContentPanel/MatchCentreBtn onClick", "send mHomePanel/GLStatsBtn onClick", "wait 1", Back);
+		using var app = AppSession.Guest().Run("send homeContentPanel/MatchCentreBtn onClick", "send mHomePanel/GLStatsBtn onClick", "wait 1", Back);
 		Assert.Contains("homeMatchCentrePanel\n        mHomePanel\n", app.Screen);
 		Assert.Contains("settingBtn: button", app.Screen);
 
@@ -171,7 +166,7 @@ public class NavigationTests
 	[Fact]
 	public void EscapeOpensTheExitPromptOnHomeAndGoesHomeElsewhere()
 	{
-		using var app = Guest().Run("key Escape");
+		using var app = AppSession.Guest().Run("key Escape");
 		Assert.Contains("exitPanel\n      YesBtn: button\n      NoBtn: button", app.Screen);
 		app.Run("send NoBtn onClick", "send homeContentPanel/ShopBtn onClick", "key Escape");
 		Assert.Contains("homeTitleText: \"Home\"", app.Screen);
@@ -185,17 +180,17 @@ public class NavigationTests
 	[Fact]
 	public void ShareHandsTheAppNameAndStoreLinkToTheShareSheet()
 	{
-		using var app = Menu(Guest(), "ShareApp");
+		using var app = Menu(AppSession.Guest(), "ShareApp");
 		Assert.Contains("Share: Home Eleven https://play.google.com/store/apps/details?id=com.example.teamapp", app.Output.ToString());
 	}
 
 	[Fact]
 	public void HomeWidgetsCrossfadeTheBannerAndSizeTheCanvasAndHighlighter()
 	{
-		using var app = Guest();
+		using var app = AppSession.Guest();
 		Assert.Contains("Canvas: canvas 1080x1920", app.Screen);
 		Assert.Contains("banner: image contestImg1 100x100\n", app.Screen);
-		app.Run("wait 4");
+		app.Run("wait 3");
 		Assert.Matches("banner: image contestImg1 100x100 alpha 0(\\.\\d+)?\n", app.Screen);
 		app.Run("wait 1.5");
 		Assert.Matches("banner: image contestImg2 100x100 alpha 0(\\.\\d+)?\n", app.Screen);
@@ -211,7 +206,7 @@ public class NavigationTests
 	[Fact]
 	public void FixtureFiltersPopUpListsTeamsAndVenuesAndTheScrollSwitches()
 	{
-		using var app = Guest().Run("send homeContentPanel/ScheduleBtn onClick", "wait 1", "send FilterBtn OnInput TAP");
+		using var app = AppSession.Guest().Run("send homeContentPanel/ScheduleBtn onClick", "wait 1", "send FilterBtn OnInput TAP");
 		Assert.Equal(UIManager.RAY_ACTIVE_STATE.Momentary, UIManager.instance.RayActive);
 		Assert.Contains("popupContainer\n            FilterTab(Clone)\n              sprite: sprite MEL\n            FilterTab(Clone)\n" +
 			"              sprite: sprite MTS\n            FilterTab(Clone)\n              text: \"Lions Ground\"\n", app.Screen);
@@ -235,7 +230,7 @@ public class NavigationTests
 	[Fact]
 	public void TriviaTabPanelKeepsOneTabSelected()
 	{
-		using var app = Guest().Run("send homeContentPanel/GullyCricketBtn onClick", "wait 0.1", "send Tab[1] onClick");
+		using var app = AppSession.Guest().Run("send homeContentPanel/GullyCricketBtn onClick", "wait 0.1", "send Tab[1] onClick");
 		Assert.Contains("Tab[0]: button\n      Tab[1]: button (disabled)\n        highlighter: image", app.Screen);
 		app.Run("send Tab[0] onClick");
 		Assert.Contains("Tab[0]: button (disabled)\n        highlighter: image 100x100\n      Tab[1]: button\n  leftPanel", app.Screen);
@@ -265,7 +260,7 @@ public class NavigationTests
 	[Fact]
 	public void PlayerSearchMatchesAnyCaseSortedAndEmptyMeansNoFilter()
 	{
-		using var app = Guest();
+		using var app = AppSession.Guest();
 		MethodInfo filter = typeof(PlayerManager).GetMethod("GetFilteredPlayerList", BindingFlags.Instance | BindingFlags.NonPublic);
 		List<PlayerEntity> players = DataManager.instance.RajkotPlayers;
 		var found = (List<PlayerEntity>)filter.Invoke(PlayerManager.instance, new object[] { "AR", players });

@@ -6,11 +6,6 @@ public class PlayerAndFixtureTests
 {
 	const string NoInternet = "messageText: \"Slow or No Internet Connection.\"";
 
-	static AppSession Guest()
-	{
-		return new AppSession().Run("send registerPanel/SkipBtn onClick", "wait 2");
-	}
-
 	static int Count(string screen, string text)
 	{
 		return Regex.Matches(screen, Regex.Escape(text)).Count;
@@ -19,7 +14,7 @@ public class PlayerAndFixtureTests
 	[Fact]
 	public void FixturesListEveryMatchWithResultsOnceEachTimeOpened()
 	{
-		using var app = Guest().Run("send ScheduleBtn onClick", "wait 1");
+		using var app = AppSession.Guest().Run("send ScheduleBtn onClick", "wait 1");
 		Assert.Contains("resultT: \"Desert Riders won by 6 wickets\"\n            placeT: \"Harbour Oval, Port Town\"\n" +
 			"            dateT: \"06 Apr 2017, 20:00\"\n            scoreT1: \"HBK  145/9 (20.0)\"\n            scoreT2: \"DSR  146/4 (18.3)\"\n" +
 			"            teamIcon1: sprite HBK\n            teamIcon2: sprite DSR", app.Screen);
@@ -32,7 +27,7 @@ public class PlayerAndFixtureTests
 	[Fact]
 	public void PointsTallyRanksTeamsByPointsThenNetRunRate()
 	{
-		using var app = Guest().Run("send MatchCentreBtn onClick", "send mHomePanel/PointsTallyBtn onClick", "wait 1");
+		using var app = AppSession.Guest().Run("send MatchCentreBtn onClick", "send mHomePanel/PointsTallyBtn onClick", "wait 1");
 		string screen = app.Screen;
 		Assert.Equal(8, Count(screen, "PointsRow"));
 		Assert.Matches("netRR: \"\\+1.615\"\\n.*pts: \"4\"\\n.*img: image VLT(.|\\n)*image DSR(.|\\n)*netRR: \"\\+0.672\"\\n.*pts: \"4\"\\n.*image MEL" +
@@ -42,7 +37,7 @@ public class PlayerAndFixtureTests
 	[Fact]
 	public void TournamentStatsShowLeadersAndCaps()
 	{
-		using var app = Guest().Run("send MatchCentreBtn onClick", "send mHomePanel/TLStatsBtn onClick", "wait 1");
+		using var app = AppSession.Guest().Run("send MatchCentreBtn onClick", "send mHomePanel/TLStatsBtn onClick", "wait 1");
 		Assert.Contains("most6: \"Marco Viljoen  9\"\n            most4: \"Hamid Noor  14\"\n            orangeCap1: \"Arjun Desai (MEL)  131\"", app.Screen);
 		Assert.Contains("orangeCap5: \"Ryan Cole (CCH)  95\"\n            purpleCap1: \"Dev Rana (MEL)  6\"", app.Screen);
 		Assert.Contains("purpleCap5: \"Sunil Rao (HLH)  3\"", app.Screen);
@@ -51,7 +46,7 @@ public class PlayerAndFixtureTests
 	[Fact]
 	public void WishesArePostedOnceAndCounted()
 	{
-		using var app = Guest().Run("send TeamBtn onClick", "wait 1");
+		using var app = AppSession.Guest().Run("send TeamBtn onClick", "wait 1");
 		Assert.Contains("nameT: \"Kiran Joshi\"\n              playerType: \"WK-Batsman\"\n              WishText: \"0 Wish\"", app.Screen);
 		app.Run("send PlayerRow#1 HrtBtn_Click", "wait 1", "send PlayerRow#1 HrtBtn_Click", "wait 1");
 		Assert.Contains("WishText: \"1 Wish\"\n              HrtOn", app.Screen);
@@ -64,7 +59,7 @@ public class PlayerAndFixtureTests
 	[Fact]
 	public void PlayerDetailShowsStatsAndBackRestoresTeam()
 	{
-		using var app = Guest().Run("send TeamBtn onClick", "wait 1", "send PlayerRow#2 PlayerBtn_Click", "wait 1");
+		using var app = AppSession.Guest().Run("send TeamBtn onClick", "wait 1", "send PlayerRow#2 PlayerBtn_Click", "wait 1");
 		Assert.Contains("homeTitleText: \"Player Info\"", app.Screen);
 		Assert.Contains("pic: texture 640x320 640x320\n        playerFirstName: \"Sam\"\n        playerLastName: \"Carter\"\n" +
 			"        playerSkillType: \"Left-hand bat\"\n        BatStats[0]: \"55\"\n        BatStats[1]: \"1210\"\n        BatStats[2]: \"88\"\n" +
@@ -86,7 +81,7 @@ public class PlayerAndFixtureTests
 	[Fact]
 	public void FailedDetailFetchAndWishShowNoInternet()
 	{
-		using var app = Guest().Run("send TeamBtn onClick", "wait 1");
+		using var app = AppSession.Guest().Run("send TeamBtn onClick", "wait 1");
 		app.Server.Dispose();
 		app.Run("send PlayerRow#3 PlayerBtn_Click", "wait 1");
 		Assert.Contains(NoInternet, app.Screen);
@@ -99,7 +94,7 @@ public class PlayerAndFixtureTests
 	[Fact]
 	public void PlayerCardKeepsOneLocalWishAndShowsThePlayer()
 	{
-		using var app = Guest().Run("send TeamBtn onClick", "wait 1");
+		using var app = AppSession.Guest().Run("send TeamBtn onClick", "wait 1");
 		Assert.Contains("Omar Rahimi\n            nameT: \"Omar Rahimi\"\n            ageT: \"Age  :  20\"\n            srT: \"Econ  :  6.39\"\n" +
 			"            flagSprite: sprite Afghanistan\n            profileImg: texture 120x120\n            heartSprite: image 100x100\n" +
 			"            wishes: \"0\"", app.Screen);

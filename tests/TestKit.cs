@@ -58,6 +58,12 @@ public sealed class AppSession : IDisposable
 		return Regex.Match(line, @"(\d{4})\s*$").Groups[1].Value;
 	}
 
+	/// <summary>A new run that skips sign-in; ends on the dashboard as a guest.</summary>
+	public static AppSession Guest()
+	{
+		return new AppSession().Run("send registerPanel/SkipBtn onClick", "wait 2");
+	}
+
 	/// <summary>Signs the number in through the login scene with the OTP the server printed; ends on the dashboard.</summary>
 	public AppSession SignIn(string phone)
 	{
