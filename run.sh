@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Starts the app: builds the host and the server stand-in, runs the server on 127.0.0.1:$PORT (5080 by default) and
+# Starts the app: builds the host and the server stand-in, runs the server on 127.0.0.1:$PORT (5080 by default; its
+# data from $DATA_FILE, else stubs/server/data.json) and
 # the host on this terminal (commands on stdin, screen on stdout, Debug logs in host.log); stops the server at the end.
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -14,7 +15,7 @@ for project in stubs/server/Server.csproj host/Host.csproj; do
 	fi
 done
 
-dotnet stubs/server/bin/Release/net10.0/Server.dll "$PORT" &
+dotnet stubs/server/bin/Release/net10.0/Server.dll "$PORT" ${DATA_FILE:+"$DATA_FILE"} &
 server=$!
 trap 'kill "$server" 2>/dev/null || true' EXIT
 until (exec 3<>"/dev/tcp/127.0.0.1/$PORT") 2>/dev/null; do

@@ -30,6 +30,7 @@ public static class Scenes
 
 		foreach (string visible in new[] { "loader", "teamLoader", "comingSoon", "blocker", "tabBg", "HrtOn" })
 			Shapes[visible] = go => go.AddComponent<Image> ();
+		Shapes["tabBg"] = go => { go.AddComponent<Image> (); go.SetActive (false); };
 		Shapes["HrtOff"] = go => { go.AddComponent<Image> (); go.AddComponent<BoxCollider> (); };
 		Shapes["profileImg"] = go => go.AddComponent<MeshRenderer> ();
 		Shapes["ViewNewsHandler.img"] = go => go.AddComponent<MeshRenderer> ();
@@ -54,6 +55,9 @@ public static class Scenes
 		Parents["PredictionManager.TossToggles"] = Parents["PredictionManager.TossBtn"] = "tossContent";
 		Parents["PredictionManager.MatchToggles"] = Parents["PredictionManager.MatchBtn"] = "matchContent";
 		Parents["GamesController.container"] = "gamePopUp";
+		Parents["teamAOvers"] = "teamATxt";
+		Parents["teamBOvers"] = "teamBTxt";
+		Parents["winTeamOvers"] = "winTeamTxt";
 	}
 
 	// A prefab field: its object is named for its rows and carries the row's scripts.
@@ -278,7 +282,8 @@ public static class Scenes
 
 		GameObject settings = dui.settingPanel = Node ("settingPanel", dui.gameObject);
 		Fields (dui, settings, "settingPanelContainer faqsPanel privacyPolicyPanel termsNConditionsPanel contactUsPanel aboutUsPanel");
-		Buttons (dui.settingPanelContainer, dc, "OnClickFAQs OnClickPrivacyPolicy OnClickTermsNConditions OnClickContactUs OnClickAboutUs");
+		Buttons (dui.settingPanelContainer, dc, "OnClickFAQs OnClickPrivacyPolicy OnClickTermsNConditions OnClickContactUs OnClickAboutUs")
+			[4].onClick.AddListener (pui.ShowAboutUs);
 		Fields (pui, dui.aboutUsPanel, "aboutUsText");
 
 		Fields (dui, dui.gameObject, "leaderBoardPanel triviaContentPanel triviaPanel triviaProgressPanel triviaRankingPanel " +
@@ -294,7 +299,7 @@ public static class Scenes
 		foreach ((GameObject page, string title) in new[] { (dui.faqsPanel, "FAQs"), (dui.privacyPolicyPanel, "Privacy Policy"),
 			(dui.termsNConditionsPanel, "Terms & Conditions"), (dui.contactUsPanel, "Contact Us"), (dui.aboutUsPanel, "About Us"),
 			(dui.triviaPanel, "Trivia"), (dui.triviaProgressPanel, "Trivia Progress"), (dui.triviaRulesPanel, "Trivia Rules"),
-			(dui.homeShareAppPanel, "Share App") })
+			(dui.homeShareAppPanel, "Share App"), (dui.leaderBoardPanel, "Leaderboard") })
 			Child<Text> (page, "title").text = title;
 
 		dui.messagePopup = Node ("messagePopup", dui.gameObject);
@@ -318,6 +323,11 @@ public static class Scenes
 		((RectTransform) pui.homePanelHor_ContentType1.transform).sizeDelta = new Vector2 (240, 100);
 		banner.GetComponent<Image> ().sprite = banner.contestImg1;
 		dui.profileSaveBtn.SetActive (false);
+		foreach (InputField field in new[] { dui.userProfile_IF_UserName, dui.userProfile_IF_EmailId, dui.userProfile_IF_PhoneNo, dui.userProfile_IF_Place })
+			field.interactable = false;
+		TabPanel trivia = dui.triviaContentPanel.GetComponent<TabPanel> ();
+		trivia.btns[0].interactable = false;
+		trivia.btns[1].transform.GetChild (0).gameObject.SetActive (false);
 		Hide (dui.profilePanel, settings, dui.faqsPanel, dui.privacyPolicyPanel, dui.termsNConditionsPanel, dui.contactUsPanel,
 			dui.aboutUsPanel, dui.leaderBoardPanel, dui.triviaContentPanel, dui.triviaPanel, dui.triviaProgressPanel,
 			dui.triviaRankingPanel, dui.triviaRulesPanel, dui.predictaPanel, dui.gamesPanel, games.gamePopUp,

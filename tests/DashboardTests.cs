@@ -54,11 +54,11 @@ public class DashboardTests
 		using var app = new AppSession().SignIn("9876500002");
 		Assert.Contains("teamStatusTxt: \"MEL VS DSR, Lions Ground, Rajkot\"", app.Screen);
 		Assert.Contains("scoreNotificationTxt: \"Desert Riders won the toss and opted to bowl\"", app.Screen);
-		Assert.Contains("winTeamTxt: \"MEL 41\"\n          winTeamOvers: \"(5.0 Overs)\"", app.Screen);
+		Assert.Contains("winTeamTxt: \"MEL 41\"\n            winTeamOvers: \"(5.0 Overs)\"", app.Screen);
 		Assert.DoesNotContain("teamATxt", app.Screen);
 
 		app.Run("wait 30");
-		Assert.Contains("winTeamTxt: \"MEL 48\"\n          winTeamOvers: \"(6.0 Overs)\"", app.Screen);
+		Assert.Contains("winTeamTxt: \"MEL 48\"\n            winTeamOvers: \"(6.0 Overs)\"", app.Screen);
 
 		Menu(app, "MatchCentreBtn").Run("send mHomePanel/ScoreUpdateBtn onClick", "wait 1");
 		Assert.Contains("batsman[0]\n              playerName: \"Sam Carter\"\n              runs: \"23\"", app.Screen);
@@ -72,7 +72,7 @@ public class DashboardTests
 		using (var app = WithPlayedOvers(25).SignIn("9876500002"))
 		{
 			Assert.Contains("scoreNotificationTxt: \"Desert Riders need 161 runs in 90 balls\"", app.Screen);
-			Assert.Contains("teamATxt: \"MEL 190\"\n          teamBTxt: \"DSR 30\"\n          teamAOvers: \"(20.0 Overs)\"\n          teamBOvers: \"(5.0 Overs)\"", app.Screen);
+			Assert.Contains("teamATxt: \"MEL 190\"\n            teamAOvers: \"(20.0 Overs)\"\n          teamBTxt: \"DSR 30\"\n            teamBOvers: \"(5.0 Overs)\"", app.Screen);
 			Assert.DoesNotContain("winTeamTxt", app.Screen);
 		}
 		using (var app = WithPlayedOvers(0).SignIn("9876500002"))

@@ -77,11 +77,13 @@ public class NavigationTests
 		var pages = new Dictionary<string, string> { ["FAQs"] = "faqsPanel\n        title: \"FAQs\"",
 			["PrivacyPolicy"] = "privacyPolicyPanel\n        title: \"Privacy Policy\"",
 			["TermsNConditions"] = "termsNConditionsPanel\n        title: \"Terms & Conditions\"",
-			["ContactUs"] = "contactUsPanel\n        title: \"Contact Us\"", ["AboutUs"] = "aboutUsPanel\n        title: \"About Us\"" };
+			["ContactUs"] = "contactUsPanel\n        title: \"Contact Us\"", ["AboutUs"] = "aboutUsPanel\n        aboutUsText: \"<b>About Us</b>" };
 		foreach (var page in pages)
 		{
 			app.Run("send settingPanelContainer/" + page.Key + " onClick");
-			Assert.Contains("settingPanel\n      " + page.Value + "\n  leftPanel", app.Screen);
+			Assert.Contains("settingPanel\n      " + page.Value, app.Screen);
+			Assert.Single(pages.Values, shown => app.Screen.Contains(shown));
+			Assert.DoesNotContain("settingPanelContainer", app.Screen);
 			app.Run(Back);
 			Assert.Contains("settingPanel\n      settingPanelContainer\n", app.Screen);
 			Assert.DoesNotContain(page.Value, app.Screen);
