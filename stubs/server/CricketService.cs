@@ -28,55 +28,68 @@ namespace ServerStandIn
 
 		JsonNode Cricket => server.State.Data["cricket"];
 
-		JsonNode Team (string id) => Cricket["teams"].AsArray ().First (t => (string) t["id"] == id);
+		internal static JsonNode Team (JsonNode cricket, string id) => cricket["teams"].AsArray ().First (t => (string) t["id"] == id);
+
+		JsonNode Team (string id) => Team (Cricket, id);
 
 		static int Int (JsonNode node) => (int) node;
 
-		static string Overs (int balls) => balls / 6 + "." + balls % 6;
+		internal static string Overs (int balls) => balls / 6 + "." + balls % 6;
 
 		object Fixtures ()
 		{
 			List<object> matches = new List<object> ();
-			foreach (JsonNode match in Cricket["fixtures"].AsArray ())
+			foreach (JsonNode fixture in Cricket["fixtures"].AsArray ())
 			{
-				JsonArray innings = match["innings"].AsArray ();
-				string[] teamIds = match["teams"].AsArray ().Select (t => (string) t).ToArray ();
-				matches.Add (new Dictionary<string, object> {
-					["match_id"] = (string) match["match_id"],
-					["match_desc"] = "Match " + (string) match["match_id"],
-					["type"] = "T20",
-					["start_timestamp"] = (string) match["start"],
-					["state"] = innings.Count == 2 ? "complete" : "preview",
-					["status"] = innings.Count == 2 ? Result (innings) : string.Empty,
-					["winning_team_id"] = innings.Count == 2 ? Winner (innings) : string.Empty,
-					["venue"] = match["venue"].DeepClone (),
-					["teams"] = teamIds.Select (id => new Dictionary<string, string> {
-						["id"] = id, ["name"] = (string) Team (id)["name"], ["short_name"] = (string) Team (id)["short_name"] }).ToList (),
-					["scorecard"] = innings.Select ((inn, i) => new Dictionary<string, string> {
-						["innings_id"] = (i + 1).ToString (), ["bat_team_id"] = (string) inn["team"], ["bat_team_name"] = (string) Team ((string) inn["team"])["name"],
-						["score"] = Int (inn["runs"]).ToString (), ["wickets"] = Int (inn["wickets"]).ToString (), ["overs"] = Overs (Int (inn["balls"])) }).ToList () });
+				JsonArray innings = fixture["innings"].AsArray ();
+				bool complete = innings.Count == 2;
+				Dictionary<string, object> match = Match (Cricket, fixture, complete ? "complete" : "preview", complete ? Result (innings) : string.Empty,
+					innings.Select (inn => ((string) inn["team"], Int (inn["runs"]), Int (inn["wickets"]), Int (inn["balls"]))));
+				match["match_desc"] = "Match " + (string) fixture["match_id"];
+				match["type"] = "T20";
+				match["winning_team_id"] = complete ? Winner (innings) : string.Empty;
+				matches.Add (match);
 			}
 			Dictionary<string, object> reply = Reply.Ok ("Success");
 			reply["data"] = matches;
 			return reply;
 		}
 
+		static string Winner (JsonArray innings) => Winner ((string) innings[0]["team"], Int (innings[0]["runs"]), (string) innings[1]["team"], Int (innings[1]["runs"]));
+
+		string Result (JsonArray innings) => Result (Cricket, (string) innings[0]["team"], Int (innings[0]["runs"]), (string) innings[1]["team"],
+			Int (innings[1]["runs"]), Int (innings[1]["wickets"]));
+
 		/// <summary>The winning team's id, empty for a tie.</summary>
-		static string Winner (JsonArray innings)
+		internal static string Winner (string first, int firstRuns, string second, int secondRuns)
 		{
-			int first = Int (innings[0]["runs"]), second = Int (innings[1]["runs"]);
-			return first == second ? string.Empty : (string) innings[first > second ? 0 : 1]["team"];
+			return firstRuns == secondRuns ? string.Empty : firstRuns > secondRuns ? first : second;
 		}
 
-		string Result (JsonArray innings)
+		internal static string Result (JsonNode cricket, string first, int firstRuns, string second, int secondRuns, int secondWickets)
 		{
-			int first = Int (innings[0]["runs"]), second = Int (innings[1]["runs"]);
-			if (first == second)
+			if (firstRuns == secondRuns)
 			{
 				return "Match tied";
 			}
-			string winner = (string) Team (Winner (innings))["name"];
-			return first > second ? winner + " won by " + (first - second) + " runs" : winner + " won by " + (10 - Int (innings[1]["wickets"])) + " wickets";
+			string winner = (string) Team (cricket, Winner (first, firstRuns, second, secondRuns))["name"];
+			return firstRuns > secondRuns ? winner + " won by " + (firstRuns - secondRuns) + " runs" : winner + " won by " + (10 - secondWickets) + " wickets";
+		}
+
+		/// <summary>A match as ParseMatchData reads it: teams, venue and one scorecard entry per innings (team, runs, wickets, balls).</summary>
+		internal static Dictionary<string, object> Match (JsonNode cricket, JsonNode fixture, string state, string status, IEnumerable<(string team, int runs, int wickets, int balls)> innings)
+		{
+			return new Dictionary<string, object> {
+				["match_id"] = (string) fixture["match_id"],
+				["start_timestamp"] = (string) fixture["start"],
+				["state"] = state,
+				["status"] = status,
+				["venue"] = fixture["venue"],
+				["teams"] = fixture["teams"].AsArray ().Select (t => new Dictionary<string, string> {
+					["id"] = (string) t, ["name"] = (string) Team (cricket, (string) t)["name"], ["short_name"] = (string) Team (cricket, (string) t)["short_name"] }).ToList (),
+				["scorecard"] = innings.Select ((inn, i) => new Dictionary<string, string> {
+					["innings_id"] = (i + 1).ToString (), ["bat_team_id"] = inn.team, ["bat_team_name"] = (string) Team (cricket, inn.team)["name"],
+					["score"] = inn.runs.ToString (), ["wickets"] = inn.wickets.ToString (), ["overs"] = Overs (inn.balls) }).ToList () };
 		}
 
 		sealed class Row

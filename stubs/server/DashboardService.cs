@@ -51,7 +51,7 @@ namespace ServerStandIn
 
 		string TeamId => (string) Dashboard["team_id"];
 
-		JsonNode Team (string id) => Cricket["teams"].AsArray ().First (t => (string) t["id"] == id);
+		JsonNode Team (string id) => CricketService.Team (Cricket, id);
 
 		static Dictionary<string, object> Data (object data)
 		{
@@ -59,8 +59,6 @@ namespace ServerStandIn
 			reply["data"] = data;
 			return reply;
 		}
-
-		static string Overs (int balls) => balls / 6 + "." + balls % 6;
 
 		/// <summary>The live match as it stands, then one more over is played for the next poll.</summary>
 		object ScoreUpdate ()
@@ -158,14 +156,14 @@ namespace ServerStandIn
 			}
 			else if (complete)
 			{
-				status = Result (played[0].Team, played[0].Runs, chase.Team, chase.Runs, chase.Wickets);
+				status = CricketService.Result (Cricket, played[0].Team, played[0].Runs, chase.Team, chase.Runs, chase.Wickets);
 			}
 			else if (played[0].Over)
 			{
 				status = (string) Team ((string) innings[1]["team"])["name"] + " need " + (played[0].Runs + 1 - (chase?.Runs ?? 0)) + " runs in "
 					+ (innings[1]["overs"].AsArray ().Count * 6 - (chase?.Balls ?? 0)) + " balls";
 			}
-			Dictionary<string, object> match = Match (Fixture, played.Count == 0 ? "preview" : complete ? "complete" : "inprogress", status,
+			Dictionary<string, object> match = CricketService.Match (Cricket, Fixture, played.Count == 0 ? "preview" : complete ? "complete" : "inprogress", status,
 				played.Select (i => (i.Team, i.Runs, i.Wickets, i.Balls)));
 			foreach (string key in new[] { "series_id", "series_name", "tossstatus", "toss_winner_id" })
 			{
@@ -174,13 +172,13 @@ namespace ServerStandIn
 			match["match_desc"] = "Match " + (string) Fixture["match_id"];
 			match["type"] = "T20";
 			match["day_night"] = "1";
-			match["winning_team_id"] = complete ? Winner (played[0].Team, played[0].Runs, chase.Team, chase.Runs) : string.Empty;
+			match["winning_team_id"] = complete ? CricketService.Winner (played[0].Team, played[0].Runs, chase.Team, chase.Runs) : string.Empty;
 			match["miniscore"] = new Dictionary<string, object> {
 				["batting"] = Side (now?.Team, now, "batsman", now == null ? null : new[] { now.Striker, now.NonStriker }.Where (b => b < now.Batsmen.Count)
 					.Select (b => new Dictionary<string, string> { ["name"] = (string) now.Data["batting_order"][b], ["runs"] = now.Batsmen[b][0].ToString (),
 						["balls"] = now.Batsmen[b][1].ToString (), ["fours"] = now.Batsmen[b][2].ToString (), ["sixes"] = now.Batsmen[b][3].ToString () })),
 				["bowling"] = Side (now?.Bowling, chase == null ? null : played[0], "bowler", now?.BowlerOrder.Take (2)
-					.Select (b => new Dictionary<string, string> { ["name"] = b, ["overs"] = Overs (now.Bowlers[b][0]), ["maiden"] = now.Bowlers[b][1].ToString (),
+					.Select (b => new Dictionary<string, string> { ["name"] = b, ["overs"] = CricketService.Overs (now.Bowlers[b][0]), ["maiden"] = now.Bowlers[b][1].ToString (),
 						["runs"] = now.Bowlers[b][2].ToString (), ["wkts"] = now.Bowlers[b][3].ToString () })) };
 			return match;
 		}
@@ -192,37 +190,6 @@ namespace ServerStandIn
 				["team_name"] = team == null ? string.Empty : (string) Team (team)["name"], ["team_id"] = team ?? string.Empty,
 				["team_score"] = innings == null ? string.Empty : innings.Runs + "/" + innings.Wickets,
 				[playersKey] = players?.ToList () ?? new List<Dictionary<string, string>> () };
-		}
-
-		static string Winner (string first, int firstRuns, string second, int secondRuns)
-		{
-			return firstRuns == secondRuns ? string.Empty : firstRuns > secondRuns ? first : second;
-		}
-
-		string Result (string first, int firstRuns, string second, int secondRuns, int secondWickets)
-		{
-			if (firstRuns == secondRuns)
-			{
-				return "Match tied";
-			}
-			string winner = (string) Team (Winner (first, firstRuns, second, secondRuns))["name"];
-			return firstRuns > secondRuns ? winner + " won by " + (firstRuns - secondRuns) + " runs" : winner + " won by " + (10 - secondWickets) + " wickets";
-		}
-
-		/// <summary>A match as ParseMatchData reads it: teams, venue and one scorecard entry per innings (team, runs, wickets, balls).</summary>
-		Dictionary<string, object> Match (JsonNode fixture, string state, string status, IEnumerable<(string team, int runs, int wickets, int balls)> innings)
-		{
-			return new Dictionary<string, object> {
-				["match_id"] = (string) fixture["match_id"],
-				["start_timestamp"] = (string) fixture["start"],
-				["state"] = state,
-				["status"] = status,
-				["venue"] = fixture["venue"],
-				["teams"] = fixture["teams"].AsArray ().Select (t => new Dictionary<string, string> {
-					["id"] = (string) t, ["name"] = (string) Team ((string) t)["name"], ["short_name"] = (string) Team ((string) t)["short_name"] }).ToList (),
-				["scorecard"] = innings.Select ((inn, i) => new Dictionary<string, string> {
-					["innings_id"] = (i + 1).ToString (), ["bat_team_id"] = inn.team, ["bat_team_name"] = (string) Team (inn.team)["name"],
-					["score"] = inn.runs.ToString (), ["wickets"] = inn.wickets.ToString (), ["overs"] = Overs (inn.balls) }).ToList () };
 		}
 
 		/// <summary>The team's played matches, latest first: the live match once it has begun, then the finished fixtures.</summary>
@@ -240,8 +207,8 @@ namespace ServerStandIn
 				if (innings.Count == 2 && fixture["teams"].AsArray ().Any (t => (string) t == TeamId))
 				{
 					var played = innings.Select (i => ((string) i["team"], (int) i["runs"], (int) i["wickets"], (int) i["balls"])).ToList ();
-					string status = Result (played[0].Item1, played[0].Item2, played[1].Item1, played[1].Item2, played[1].Item3);
-					cards.Add (new Dictionary<string, object> { ["match_id"] = (string) fixture["match_id"], ["match"] = Match (fixture, "complete", status, played) });
+					string status = CricketService.Result (Cricket, played[0].Item1, played[0].Item2, played[1].Item1, played[1].Item2, played[1].Item3);
+					cards.Add (new Dictionary<string, object> { ["match_id"] = (string) fixture["match_id"], ["match"] = CricketService.Match (Cricket, fixture, "complete", status, played) });
 				}
 			}
 			return cards;
