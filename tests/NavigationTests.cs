@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -263,11 +262,9 @@ public class NavigationTests
 	public void PlayerSearchMatchesAnyCaseSortedAndEmptyMeansNoFilter()
 	{
 		using var app = AppSession.Guest();
-		MethodInfo filter = typeof(PlayerManager).GetMethod("GetFilteredPlayerList", BindingFlags.Instance | BindingFlags.NonPublic);
 		List<PlayerEntity> players = DataManager.instance.RajkotPlayers;
-		var found = (List<PlayerEntity>)filter.Invoke(PlayerManager.instance, new object[] { "AR", players });
-		Assert.Equal(new[] { "Arjun Desai", "Omar Rahimi", "Sam Carter" }, found.ConvertAll(p => p.PlayerName));
-		Assert.Empty((List<PlayerEntity>)filter.Invoke(PlayerManager.instance, new object[] { "zz", players }));
-		Assert.Null(filter.Invoke(PlayerManager.instance, new object[] { "", players }));
+		Assert.Equal(new[] { "Arjun Desai", "Omar Rahimi", "Sam Carter" }, PlayerManager.instance.GetFilteredPlayerList("AR", players).ConvertAll(p => p.PlayerName));
+		Assert.Empty(PlayerManager.instance.GetFilteredPlayerList("zz", players));
+		Assert.Null(PlayerManager.instance.GetFilteredPlayerList("", players));
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -74,21 +73,10 @@ public class RuleTests
 		Assert.Equal(("Dev Rana", "6", "MEL"), (top.name, top.count, top.teamName));
 	}
 
-	static object Login(string member, object value = null)
-	{
-		const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
-		LoginManager login = LoginManager.instance;
-		if (typeof(LoginManager).GetMethod(member, flags) is MethodInfo method)
-			return method.Invoke(login, null);
-		FieldInfo field = typeof(LoginManager).GetField(member, flags);
-		if (value != null)
-			field.SetValue(login, value);
-		return field.GetValue(login);
-	}
-
 	static string Saved()
 	{
-		return string.Join("|", new[] { "userName", "userAccessToken", "userPoints", "isLogedIn" }.Select(f => Login(f)));
+		LoginManager login = LoginManager.instance;
+		return string.Join("|", login.userName, login.userAccessToken, login.userPoints, login.isLogedIn);
 	}
 
 	[Fact]
@@ -99,19 +87,20 @@ public class RuleTests
 		EngineHost.Reset();
 		try
 		{
-			Login("userName", "Ravi Patel");
-			Login("userAccessToken", "t0k3n");
-			Login("userPoints", "120");
-			Login("isLogedIn", 1);
-			Login("SaveValues");
+			LoginManager login = LoginManager.instance;
+			login.userName = "Ravi Patel";
+			login.userAccessToken = "t0k3n";
+			login.userPoints = "120";
+			login.isLogedIn = 1;
+			login.SaveValues();
 			EngineHost.Reset();
 			Assert.Equal("Ravi Patel|t0k3n|120|1", Saved());
-			Assert.False((bool) Login("get_IsGuestUser"));
+			Assert.False(LoginManager.instance.IsGuestUser);
 
-			Login("ClearValues");
+			LoginManager.instance.ClearValues();
 			EngineHost.Reset();
 			Assert.Equal("|IPLguest|0|0", Saved());
-			Assert.True((bool) Login("get_IsGuestUser"));
+			Assert.True(LoginManager.instance.IsGuestUser);
 		}
 		finally
 		{
