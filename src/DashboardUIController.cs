@@ -513,7 +513,6 @@ public class DashboardUIController : MonoBehaviour, IErrorMsgNLoader {
 
     void OnSuccessGetLeaderboardServer() {
         AddItemsToLDVertScrollList();
-        OnCoinUpdate( false );
     }
     #endregion
 

@@ -216,7 +216,7 @@ public class NavigationTests
 		Transform tabs = Object.FindObjectOfType<FilterTabContainer>().transform;
 		Assert.Equal(-3f, tabs.GetChild(2).position.y, 3);
 
-		app.Run("send FilterBtn OnInput TAP", "send homeContentPanel/ScheduleBtn onClick", "wait 1", "send FilterBtn OnInput TAP");
+		app.Run("send FilterBtn OnInput TAP", "send HomeTab#0 HomePanelSel_Click", "send homeContentPanel/ScheduleBtn onClick", "wait 1", "send FilterBtn OnInput TAP");
 		Assert.Equal(16, Count(app.Screen, "FilterTab(Clone)"));
 		app.Run("send FilterBtn OnInput TAP");
 		Assert.DoesNotContain("popupContainer", app.Screen);

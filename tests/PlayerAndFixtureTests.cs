@@ -20,12 +20,12 @@ public class PlayerAndFixtureTests
 			"            teamIcon1: sprite HBK\n            teamIcon2: sprite DSR", app.Screen);
 		Assert.Contains("FixtureRow(Clone)\n            placeT: \"Metro Bowl, Capital\"\n            dateT: \"16 Apr 2017, 20:00\"\n" +
 			"            scoreT1: \"MTS\"\n            scoreT2: \"HLH\"", app.Screen);
-		app.Run("send HomeBtn onClick", "send ScheduleBtn onClick", "wait 1");
+		app.Run("send HomeTab#0 HomePanelSel_Click", "send homeContentPanel/ScheduleBtn onClick", "wait 1");
 		Assert.Equal(12, Count(app.Screen, "FixtureRow"));
 	}
 
 	[Fact]
-	public void PointsTallyRanksTeamsByPointsThenNetRunRate()
+	public void PointsTallyShowsOneRowPerTeamWithItsFlag()
 	{
 		using var app = AppSession.Guest().Run("send MatchCentreBtn onClick", "send mHomePanel/PointsTallyBtn onClick", "wait 1");
 		string screen = app.Screen;

@@ -41,11 +41,15 @@ public sealed class AppSession : IDisposable
 		Shell = Shell.Start(Output);
 	}
 
-	/// <summary>Runs each line as a line typed into the host.</summary>
+	/// <summary>Runs each line as a line typed into the host; a line the host refuses fails the test.</summary>
 	public AppSession Run(params string[] lines)
 	{
 		foreach (string line in lines)
+		{
+			int start = Output.GetStringBuilder().Length;
 			Shell.Execute(line);
+			Assert.DoesNotContain("error: ", Output.ToString().Substring(start));
+		}
 		return this;
 	}
 
