@@ -1,6 +1,5 @@
 // Stands in for Unity's player loop and scene loading: the surface the host drives the engine with.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Threading;
 
@@ -62,22 +61,15 @@ namespace UnityEngine
 			{
 				if (!mb.enabledSent || mb.started) continue;
 				mb.started = true;
-				if (Engine.Send(mb, "Start") is IEnumerator routine) mb.StartCoroutine(routine);
+				Engine.Send(mb, "Start");
 			}
 			foreach (var mb in Engine.behaviours.ToArray())
 			{
 				var update = mb.enabledSent && mb.started ? Engine.Method(mb.GetType(), "Update") : null;
-				if (update == null) continue;
-				if (update.ReturnType != typeof(IEnumerator)) Engine.Call(mb, update);
-				else if (!mb.updateStarted)
-				{
-					mb.updateStarted = true;
-					mb.StartCoroutine((IEnumerator)Engine.Call(mb, update));
-				}
+				if (update != null) Engine.Call(mb, update);
 			}
 			Scheduler.Resume(false);
 			Scheduler.RunInvokes();
-			Engine.Each("LateUpdate");
 			Engine.Each("FixedUpdate");
 			Scheduler.Resume(true);
 			Scheduler.inFrame = false;

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool awoken, enabledSent, started, updateStarted;
+		internal bool awoken, enabledSent, started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Scheduler.Start(this, routine, null);
 
