@@ -168,7 +168,7 @@ public class DashBoardWSHandler : MonoBehaviour
     /// Posts the method with the session's fields and the extra name/value pairs to the service, or
     /// with no method gets the news list. onReply reads a good reply and returns what runs next.
     /// </summary>
-    void Post(string method, Func<IDictionary, CallBack> onReply, params string[] fields)
+    internal void Post(string method, Func<IDictionary, CallBack> onReply, params string[] fields)
     {
         WWWForm form = null;
         if (method != null)
