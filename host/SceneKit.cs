@@ -14,13 +14,11 @@ public static class SceneKit
 
 	// Rules for the filler, by "Script.field" or by "field": the element names of arrays the code indexes,
 	// what the object made for a field carries besides the field's type (and its name), prefab fields (besides
-	// names holding "prefab"), the sibling field whose object is a field's parent, and fields the scripts set
-	// themselves.
+	// names holding "prefab"), and the sibling field whose object is a field's parent.
 	public static readonly Dictionary<string, string[]> Arrays = new Dictionary<string, string[]> ();
 	public static readonly Dictionary<string, Action<GameObject>> Shapes = new Dictionary<string, Action<GameObject>> ();
 	public static readonly HashSet<string> Prefabs = new HashSet<string> ();
 	public static readonly Dictionary<string, string> Parents = new Dictionary<string, string> ();
-	public static readonly HashSet<string> Skip = new HashSet<string> ();
 
 	static readonly Dictionary<Type, Component> placed = new Dictionary<Type, Component> ();
 	static readonly List<GameObject> roots = new List<GameObject> ();
@@ -154,7 +152,7 @@ public static class SceneKit
 		string key = f.DeclaringType.Name + "." + f.Name;
 		Type type = f.FieldType.IsArray ? f.FieldType.GetElementType () : f.FieldType;
 		object value = f.GetValue (script);
-		if (Skip.Contains (key) || !typeof (UnityEngine.Object).IsAssignableFrom (type))
+		if (!typeof (UnityEngine.Object).IsAssignableFrom (type))
 			return;
 		GameObject parent = script.gameObject;
 		if (Rule (Parents, key, f.Name) is string sibling) {

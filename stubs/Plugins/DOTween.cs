@@ -9,17 +9,14 @@ namespace DG.Tweening
 	public delegate T DOGetter<out T> ();
 	public delegate void DOSetter<in T> (T pNewValue);
 
-	public enum LoopType { Restart, Yoyo, Incremental }
-	public enum LogBehaviour { Default, Verbose, ErrorsOnly }
+	public enum LoopType { Restart, Yoyo }
+	public enum LogBehaviour { ErrorsOnly }
 
-	// After Unset and Linear come ten families (Sine … Bounce), each as In, Out, InOut.
+	// After Unset and Linear comes the Quad family, as In, Out, InOut.
 	public enum Ease
 	{
 		Unset, Linear,
-		InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic,
-		InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo,
-		InCirc, OutCirc, InOutCirc, InElastic, OutElastic, InOutElastic, InBack, OutBack, InOutBack,
-		InBounce, OutBounce, InOutBounce
+		InQuad, OutQuad, InOutQuad
 	}
 
 	public abstract class Tween
@@ -109,10 +106,9 @@ namespace DG.Tweening
 
 		internal override void Render (int loop, float eased)
 		{
-			float f = loopType == LoopType.Incremental ? loop + eased : eased;
 			float[] v = new float[end.Length];
 			for (int i = 0; i < v.Length; i++)
-				v[i] = start[i] + (end[i] - start[i]) * f;
+				v[i] = start[i] + (end[i] - start[i]) * eased;
 			set (v);
 		}
 	}
@@ -312,29 +308,10 @@ namespace DG.Tweening
 
 	static class EaseCurve
 	{
-		// Each family's In curve; Out and InOut are built from it.
-		static float In (int family, float t)
+		// The Quad family's In curve; Out and InOut are built from it.
+		static float In (float t)
 		{
-			switch (family) {
-			case 0: return 1 - (float)Math.Cos (t * Math.PI / 2);
-			case 1: return t * t;
-			case 2: return t * t * t;
-			case 3: return t * t * t * t;
-			case 4: return t * t * t * t * t;
-			case 5: return t == 0 ? 0 : (float)Math.Pow (2, 10 * (t - 1));
-			case 6: return 1 - (float)Math.Sqrt (1 - t * t);
-			case 7: return t == 0 || t == 1 ? t : -(float)(Math.Pow (2, 10 * (t - 1)) * Math.Sin ((t - 1.075) * 2 * Math.PI / 0.3));
-			case 8: return t * t * (2.70158f * t - 1.70158f);
-			default: return 1 - OutBounce (1 - t);
-			}
-		}
-
-		static float OutBounce (float t)
-		{
-			if (t < 1 / 2.75f) return 7.5625f * t * t;
-			if (t < 2 / 2.75f) return 7.5625f * (t -= 1.5f / 2.75f) * t + 0.75f;
-			if (t < 2.5f / 2.75f) return 7.5625f * (t -= 2.25f / 2.75f) * t + 0.9375f;
-			return 7.5625f * (t -= 2.625f / 2.75f) * t + 0.984375f;
+			return t * t;
 		}
 
 		internal static float Evaluate (Ease ease, float t)
@@ -342,11 +319,10 @@ namespace DG.Tweening
 			if (ease == Ease.Linear)
 				return t;
 			int e = (ease == Ease.Unset ? (int)Ease.OutQuad : (int)ease) - 2;
-			int family = e / 3;
 			switch (e % 3) {
-			case 0: return In (family, t);
-			case 1: return 1 - In (family, 1 - t);
-			default: return t < 0.5f ? In (family, 2 * t) / 2 : 1 - In (family, 2 - 2 * t) / 2;
+			case 0: return In (t);
+			case 1: return 1 - In (1 - t);
+			default: return t < 0.5f ? In (2 * t) / 2 : 1 - In (2 - 2 * t) / 2;
 			}
 		}
 	}

@@ -3,12 +3,12 @@ using UnityEngine;
 
 public struct POINTER_INFO
 {
-	public enum INPUT_EVENT { NO_CHANGE, PRESS, RELEASE, TAP, MOVE, MOVE_OFF, RELEASE_OFF, DRAG }
+	public enum INPUT_EVENT { NO_CHANGE, PRESS, TAP, MOVE, DRAG }
 
 	public INPUT_EVENT evt;
 }
 
-public enum CONTROL_STATE { NORMAL, OVER, ACTIVE, DISABLED }
+public enum CONTROL_STATE { NORMAL, OVER, ACTIVE }
 
 public class SpriteText : MonoBehaviour
 {
@@ -76,11 +76,6 @@ public class UIListItem : UIButton
 
 public class UIScrollList : MonoBehaviour
 {
-	float scrollPosition;
-
-	// 0 is the start of the list, 1 its end.
-	public float ScrollPosition { get { return scrollPosition; } }
-
 	// Instantiates the prefab as the list's last child and returns its list item (null when the prefab has none).
 	public UIListItem CreateItem (GameObject prefab)
 	{
@@ -91,7 +86,6 @@ public class UIScrollList : MonoBehaviour
 
 	public void ScrollListTo (float pos)
 	{
-		scrollPosition = Mathf.Clamp01 (pos);
 	}
 }
 

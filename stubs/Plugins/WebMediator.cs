@@ -1,16 +1,14 @@
-// Stands in for the WebMediator native web view plug-in: keeps the loaded URL, the margins and the visibility for the host to print.
+// Stands in for the WebMediator native web view plug-in: keeps the loaded URL and the visibility for the host to print.
 using UnityEngine;
 
 public class WebMediator : MonoBehaviour
 {
 	static WebMediator instance;
 	static string url;
-	static int left, top, right, bottom;
 	static bool visible;
 
 	public static string CurrentUrl { get { return url; } }
 	public static bool Visible { get { return visible; } }
-	public static (int left, int top, int right, int bottom) Margin { get { return (left, top, right, bottom); } }
 
 	// Creates the persistent "WebMediator" object with a hidden, empty web view, once.
 	public static void Install ()
@@ -21,7 +19,6 @@ public class WebMediator : MonoBehaviour
 		DontDestroyOnLoad (go);
 		instance = go.AddComponent<WebMediator> ();
 		url = null;
-		left = top = right = bottom = 0;
 		visible = false;
 	}
 
@@ -32,10 +29,6 @@ public class WebMediator : MonoBehaviour
 
 	public static void SetMargin (int l, int t, int r, int b)
 	{
-		left = l;
-		top = t;
-		right = r;
-		bottom = b;
 	}
 
 	public static void Show ()

@@ -30,10 +30,7 @@ namespace UnityEngine
 	{
 		Sprite() { }
 
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite();
 	}
 
 	public sealed class Material : Object
@@ -47,10 +44,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		[SerializeField] Material m_Material;
-		[SerializeField] bool m_Enabled = true;
 		bool ownMaterial;
-
-		public bool enabled { get => m_Enabled; set => m_Enabled = value; }
 
 		// Like Unity, the first read gives this renderer its own copy of the material.
 		public Material material
@@ -85,24 +79,7 @@ namespace UnityEngine
 
 	public sealed class BoxCollider : Collider { }
 
-	public sealed class Camera : Behaviour
-	{
-		// The first active camera tagged MainCamera, else the first active camera.
-		public static Camera main
-		{
-			get
-			{
-				Camera first = null;
-				foreach (var go in Engine.objects)
-				{
-					var cam = go.activeInHierarchy ? go.GetComponent<Camera>() : null;
-					if (cam != null && cam.enabled && go.tag == "MainCamera") return cam;
-					first = first ?? cam;
-				}
-				return first;
-			}
-		}
-	}
+	public sealed class Camera : Behaviour { }
 
 	public sealed class Canvas : Behaviour { }
 }

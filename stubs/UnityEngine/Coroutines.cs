@@ -20,7 +20,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string method;
 		internal object wait;
 		internal float until;
 		internal int frame;
@@ -42,14 +41,14 @@ namespace UnityEngine
 		static bool endOfFrame;
 
 		// Runs the routine at once up to its first yield, as Unity does.
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = owner, routine = routine, method = method };
+			var c = new Coroutine { owner = owner, routine = routine };
 			running.Add(c);
 			Step(c);
 			return c;
@@ -63,7 +62,7 @@ namespace UnityEngine
 			if (c.done) return;
 			if (!more) { Stop(x => x == c); return; }
 			var y = c.routine.Current;
-			if (y is IEnumerator nested) y = Start(c.owner, nested, null);
+			if (y is IEnumerator nested) y = Start(c.owner, nested);
 			c.wait = y;
 			c.frame = Time.frameCount + (y is WaitForEndOfFrame && inFrame && !endOfFrame ? 0 : 1);
 			if (y is WaitForSeconds w) c.until = Time.time + w.seconds;

@@ -14,20 +14,9 @@ namespace UnityEngine
 		public static Action<string> Output = Console.WriteLine;
 		public static bool QuitRequested { get; set; }
 		public static int PendingRequests => Volatile.Read(ref WWW.pending);
-		public static IReadOnlyList<GameObject> RootObjects => Engine.objects.FindAll(g => g.transform.parent == null && !g.asset);
+		public static IReadOnlyList<GameObject> RootObjects => Engine.objects.FindAll(g => g.transform.parent == null);
 
 		public static void RegisterScene(string name, Action build) => scenes[name] = build;
-
-		// A registered GameObject becomes an asset (a prefab): out of the scene, never woken; Instantiate makes live copies.
-		public static void RegisterResource(string path, Object obj)
-		{
-			Resources.registered[Resources.Key(path)] = obj;
-			if (obj is GameObject go && !go.asset)
-			{
-				go.asset = true;
-				Engine.HierarchyChanged(go);
-			}
-		}
 
 		public static void PressKey(KeyCode key) => pressed.Add(key);
 
@@ -42,7 +31,7 @@ namespace UnityEngine
 			}
 			Engine.FlushDestroys();
 			foreach (var go in Engine.objects.ToArray())
-				if (!go.destroyed && go.transform.parent == null && !go.keep && !go.asset) Engine.DestroyNow(go);
+				if (!go.destroyed && go.transform.parent == null && !go.keep) Engine.DestroyNow(go);
 			Time.timeSinceLevelLoad = 0;
 			Engine.loading = true;
 			try { build(); }
@@ -76,11 +65,6 @@ namespace UnityEngine
 			Engine.FlushDestroys();
 			Input.down = new HashSet<KeyCode>();
 			if (pendingScene != null) LoadScene(pendingScene);
-		}
-
-		public static void Pause(bool paused)
-		{
-			foreach (var mb in Engine.behaviours.ToArray()) Engine.Send(mb, "OnApplicationPause", paused);
 		}
 
 		// For tests: ends every object, and forgets scenes, resources, keys, time and PlayerPrefs not saved.

@@ -1,5 +1,5 @@
 // Stands in for Unity's GameObject, Component, Behaviour, Transform and RectTransform: the object
-// hierarchy, activation, component lookup, SendMessage and positions kept through the parent chain.
+// hierarchy, activation, component lookup and positions kept through the parent chain.
 using System;
 using System.Collections.Generic;
 
@@ -8,7 +8,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool keep, asset;
+		internal bool keep;
 		bool m_Active = true;
 
 		public GameObject() : this("New Game Object") { }
@@ -22,13 +22,8 @@ namespace UnityEngine
 
 		public Transform transform { get; }
 		public GameObject gameObject => this;
-		public string tag { get; set; } = "Untagged";
 		public bool activeSelf => m_Active;
-		public bool activeInHierarchy => ActiveInTree && !Root.asset;
-
-		// Active ignoring asset-ness, so a prefab's parts can still be looked up.
-		bool ActiveInTree => !destroyed && !dying && m_Active && (transform.parent == null || transform.parent.gameObject.ActiveInTree);
-		GameObject Root => transform.parent == null ? this : transform.parent.gameObject.Root;
+		public bool activeInHierarchy => !destroyed && !dying && m_Active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
 		{
@@ -70,7 +65,7 @@ namespace UnityEngine
 			var found = new List<T>();
 			void Walk(GameObject go)
 			{
-				if (!includeInactive && !go.ActiveInTree) return;
+				if (!includeInactive && !go.activeInHierarchy) return;
 				found.AddRange(go.GetComponents<T>());
 				foreach (var child in go.transform.children) Walk(child.gameObject);
 			}
@@ -87,7 +82,7 @@ namespace UnityEngine
 		public T GetComponentInParent<T>()
 		{
 			for (var t = transform; t != null; t = t.parent)
-				if (t.gameObject.ActiveInTree && t.gameObject.GetComponent(typeof(T)) is T c) return c;
+				if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent(typeof(T)) is T c) return c;
 			return default;
 		}
 
@@ -95,21 +90,6 @@ namespace UnityEngine
 		{
 			foreach (var go in Engine.objects.ToArray()) if (go.activeInHierarchy && go.name == name) return go;
 			return null;
-		}
-
-		// Unity does not send messages to inactive objects; private methods receive them too.
-		public void SendMessage(string methodName, object value = null)
-		{
-			if (!activeInHierarchy) return;
-			bool received = false;
-			foreach (var c in components.ToArray())
-			{
-				var m = c is MonoBehaviour ? Engine.Method(c.GetType(), methodName) : null;
-				if (m == null) continue;
-				received = true;
-				Engine.Call(c, m, value);
-			}
-			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 	}
 
@@ -120,15 +100,10 @@ namespace UnityEngine
 		public GameObject gameObject => gameObjectField;
 		public Transform transform => gameObjectField.transform;
 		public override string name { get => gameObjectField.name; set => gameObjectField.name = value; }
-		public string tag { get => gameObjectField.tag; set => gameObjectField.tag = value; }
 
-		public Component GetComponent(Type type) => gameObjectField.GetComponent(type);
 		public T GetComponent<T>() => gameObjectField.GetComponent<T>();
-		public T[] GetComponents<T>() => gameObjectField.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => gameObjectField.GetComponentInChildren<T>(includeInactive);
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObjectField.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => gameObjectField.GetComponentInParent<T>();
-		public void SendMessage(string methodName, object value = null) => gameObjectField.SendMessage(methodName, value);
 	}
 
 	public class Behaviour : Component

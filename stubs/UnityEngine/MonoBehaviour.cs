@@ -11,19 +11,16 @@ namespace UnityEngine
 	{
 		internal bool awoken, enabledSent, started;
 
-		public Coroutine StartCoroutine(IEnumerator routine) => Scheduler.Start(this, routine, null);
+		public Coroutine StartCoroutine(IEnumerator routine) => Scheduler.Start(this, routine);
 
 		public Coroutine StartCoroutine(string methodName, object value = null)
 		{
 			var m = Engine.Method(GetType(), methodName);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return Scheduler.Start(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }), methodName);
+			return Scheduler.Start(this, (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
 		}
 
 		public void StopCoroutine(IEnumerator routine) => Scheduler.Stop(c => c.owner == this && c.routine == routine);
-		public void StopCoroutine(Coroutine routine) => Scheduler.Stop(c => c == routine);
-		public void StopCoroutine(string methodName) => Scheduler.Stop(c => c.owner == this && c.method == methodName);
-		public void StopAllCoroutines() => Scheduler.Stop(c => c.owner == this);
 
 		public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
 

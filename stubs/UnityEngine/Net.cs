@@ -16,7 +16,6 @@ namespace UnityEngine
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 
 		public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
-		public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
 	}
 
 	public sealed class WWW : IDisposable
@@ -32,13 +31,11 @@ namespace UnityEngine
 
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			string target = Target(url);
 			Interlocked.Increment(ref pending);
 			Task.Run(() => Fetch(target, form));
 		}
 
-		public string url { get; }
 		public bool isDone => done;
 		public string error => done ? failure : null;
 		public byte[] bytes => done ? data : new byte[0];

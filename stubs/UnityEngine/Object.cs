@@ -48,13 +48,10 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 
-		public static Object Instantiate(Object original) => Clone(original, null, null);
-		public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, (position, rotation));
-		public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, null);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, null);
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, (position, rotation));
+		public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null);
 
-		static Object Clone(Object original, Transform parent, (Vector3 pos, Quaternion rot)? place)
+		static Object Clone(Object original, (Vector3 pos, Quaternion rot)? place)
 		{
 			var root = original as GameObject ?? (original as Component)?.gameObject;
 			if (root == null)
@@ -67,8 +64,7 @@ namespace UnityEngine
 			var clone = CloneTree(root, map);
 			foreach (var pair in map) CopyFields(pair.Key, pair.Value, pair.Key.GetType(), typeof(Object), map, 0);
 			clone.name = root.name + "(Clone)";
-			if (parent != null) clone.transform.SetParent(parent, false);
-			else place = place ?? (root.transform.position, root.transform.rotation);
+			place = place ?? (root.transform.position, root.transform.rotation);
 			if (place != null) { clone.transform.position = place.Value.pos; clone.transform.rotation = place.Value.rot; }
 			Engine.HierarchyChanged(clone);
 			return map[original];
@@ -76,7 +72,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(src.name) { tag = src.tag };
+			var go = new GameObject(src.name);
 			go.SetActiveQuietly(src.activeSelf);
 			map[src] = go;
 			map[src.transform] = go.transform;

@@ -16,8 +16,6 @@ namespace UnityEngine.Events
 		[NonSerialized] readonly List<UnityAction> calls = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) => calls.Add(call);
-		public void RemoveListener(UnityAction call) => calls.Remove(call);
-		public void RemoveAllListeners() => calls.Clear();
 		public void Invoke() { foreach (var call in calls.ToArray()) call(); }
 	}
 
@@ -36,7 +34,6 @@ namespace UnityEngine.Events
 namespace UnityEngine.EventSystems
 {
 	public interface IEventSystemHandler { }
-	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 	public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
 
 	public class BaseEventData
@@ -73,8 +70,6 @@ namespace UnityEngine.EventSystems
 		internal static GameObject Selected => systems.Count > 0 && systems[0] != null ? systems[0].selected : null;
 		internal static void Clear() => systems.Clear();
 		static void Register(EventSystem s) { if (!systems.Contains(s)) systems.Add(s); }
-
-		public GameObject currentSelectedGameObject => selected;
 
 		public void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
 		{
@@ -127,34 +122,24 @@ namespace UnityEngine.UI
 		protected bool CanTap => IsActive() && m_Interactable;
 	}
 
-	public class Button : Selectable, IPointerClickHandler
+	public class Button : Selectable
 	{
 		[Serializable] public class ButtonClickedEvent : UnityEvent { }
 
 		[SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
 		public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
-
-		public void OnPointerClick(PointerEventData eventData)
-		{
-			if (CanTap) m_OnClick.Invoke();
-		}
 	}
 
-	public class Toggle : Selectable, IPointerClickHandler
+	public class Toggle : Selectable
 	{
 		[SerializeField] bool m_IsOn;
 
 		public bool isOn { get => m_IsOn; set => m_IsOn = value; }
-
-		public void OnPointerClick(PointerEventData eventData)
-		{
-			if (CanTap) m_IsOn = !m_IsOn;
-		}
 	}
 
 	// A tap selects the field and gives it the focus, which it keeps until another object is selected.
-	public class InputField : Selectable, IPointerClickHandler, IDeselectHandler
+	public class InputField : Selectable, IDeselectHandler
 	{
 		[Serializable] public class OnChangeEvent : UnityEvent<string> { }
 

@@ -260,9 +260,7 @@ namespace ServerStandIn
 			JsonNode predicted = Cricket["fixtures"].AsArray ().First (m => (string) m["match_id"] == (string) server.State.Data["predictions"]["match_id"]);
 			string day = ((string) predicted["start"]).Split (", ")[0];
 			int count = Cricket["fixtures"].AsArray ().Count (m => ((string) m["start"]).Split (", ")[0] == day);
-			Dictionary<string, object> reply = Reply.Ok (count == 1 ? "There is 1 match today." : "There are " + count + " matches today.");
-			reply["match_count"] = count.ToString ();
-			return reply;
+			return Reply.Ok (count == 1 ? "There is 1 match today." : "There are " + count + " matches today.");
 		}
 
 		object EditProfile (Dictionary<string, string> fields)
