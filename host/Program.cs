@@ -5,9 +5,6 @@ public static class Program
 {
 	public static void Main ()
 	{
-		Shell shell = Shell.Start (Console.Out);
-		string line;
-		while (!shell.Done && (line = Console.ReadLine ()) != null)
-			shell.Execute (line);
+		Shell.Start (Console.Out).Run (Console.In);
 	}
 }

@@ -167,7 +167,7 @@ public static class Scenes
 		IconLoader icons = Place<IconLoader> (null);
 		Place<ImageContainer> (null);
 		Place<WishCounterManager> (null);
-		Place<ClearData> (null);
+		Place<ClearData> (null).ClearIt = Environment.GetEnvironmentVariable ("CLEAR_TOSS") == "1";
 		GameObject samples = Node ("TweenSamples");
 		Place<Basics> (samples);
 		Place<Sequences> (samples);
@@ -291,6 +291,10 @@ public static class Scenes
 		Put<SetLeaderBoardStats> (dui.leaderBoardPanel);
 		Fields (dui, dui.leaderBoardPanel, "lD_LayoutParent");
 		Put<TabPanel> (dui.triviaContentPanel);
+		Button (dui.triviaContentPanel, "RulesBtn", dui.ShowTriviaRulesPanel);
+		Button (dui.triviaContentPanel, "TriviaBtn", dui.ShowTriviaPanel);
+		Button (dui.triviaContentPanel, "ProgressBtn", dui.ShowTriviaProgressPanel);
+		Button (dui.triviaRulesPanel, "OkBtn", dui.ShowTriviaContentOnOkayClick);
 		Put<SetGullyRanking> (dui.triviaRankingPanel);
 		PredictionManager prediction = Put<PredictionManager> (dui.predictaPanel);
 		Put<PredictionDataFetch> (dui.predictaPanel);

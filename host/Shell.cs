@@ -37,6 +37,16 @@ public sealed class Shell
 		return new Shell (output);
 	}
 
+	// Main's loop: the commands until the app or the quit command ends it, or the input ends; then PlayerPrefs are
+	// written, as Unity writes them when the app quits.
+	public void Run (TextReader input)
+	{
+		string line;
+		while (!Done && (line = input.ReadLine ()) != null)
+			Execute (line);
+		PlayerPrefs.Save ();
+	}
+
 	public void Execute (string line)
 	{
 		Match m = Regex.Match (line.Trim (), @"^(\S+)(?:\s+(""[^""]*""\S*|\S+))?(?:\s+(\S+))?(?:\s+(.*))?$");

@@ -83,11 +83,7 @@ public class GetCricketAPI : MonoBehaviour
 
     internal void GetTournamentStats()
     {
-        DashBoardWSHandler.Instance.Post("getTournamentStats", delegate (IDictionary root)
-        {
-            Tournamentstats stats = ConverterScript.ParseTournamentstats((IDictionary)root["data"]);
-            return () => ShowTournamentStats(stats);
-        });
+        DashBoardWSHandler.Instance.GetTournamentsStats(ShowTournamentStats);
     }
 
     void ShowTournamentStats(Tournamentstats stats)

@@ -46,11 +46,13 @@ public class NewsFeedController : MonoBehaviour {
 	public void OnClickTwitter()
 	{
         ActivateWebView ("http://feeds.example/news/twitter");
+        ShowTwitterFeeds ();
     }
     
 	public void OnClickFacebook()
 	{
         ActivateWebView ("https://www.facebook.com/ExampleTeamPage/");
+        ShowFacebookFeeds ();
     }
 
 	void ShowTwitterFeeds()
@@ -74,7 +76,7 @@ public class NewsFeedController : MonoBehaviour {
         DashboardManager.instance.webFeedRect = new Vector4 (3.7f,0,0,0);
 
         contentPopUp.SetActive (true);
-        ShowTwitterFeeds ();
+        OnClickTwitter ();
         isNewFeedVisible = true;
     }
 

@@ -78,6 +78,7 @@ public class PlayerInfoWishHandler : MonoBehaviour {
         Debug.LogError ("OnSuccess " + Msg);
         // Records this player as the one already wished in WishTeamTabHandler.
         WishTeamTabHandler.instance.alreadyClickedPlyId = playerInfo.PlayerId;
+        WishTeamTabHandler.instance.SetWLSPlyHndrlWishCounter ();
         Debug.LogWarning(" id :: " + WishTeamTabHandler.instance.alreadyClickedPlyId);
 		img.sprite = active;
         isClicked = true;

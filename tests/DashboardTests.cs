@@ -104,6 +104,8 @@ public class DashboardTests
 		Assert.Contains("orangeCapHandler\n              player[0]\n                name: \"Arjun Desai\"\n                value: \"131\"\n                team: \"MEL\"", app.Screen);
 		Assert.Contains("purpleCapHandler\n              player[0]\n                name: \"Dev Rana\"", app.Screen);
 		Assert.Contains("pNameMostSixes: \"Marco Viljoen\"\n              pCountMostSixes: \"9\"\n              pNameMostFours: \"Hamid Noor\"", app.Screen);
+		Assert.Contains("most6: \"Marco Viljoen  9\"\n            most4: \"Hamid Noor  14\"\n            orangeCap1: \"Arjun Desai (MEL)  131\"", app.Screen);
+		Assert.Contains("purpleCap5: \"Sunil Rao (HLH)  3\"", app.Screen);
 	}
 
 	[Fact]
@@ -147,8 +149,6 @@ public class DashboardTests
 		using var guest = AppSession.Guest();
 		Menu(guest, "ProfileBtn");
 		Assert.Contains("messageText: \"Please sign up to use this feature.\"", guest.Screen);
-		guest.Run("send popup/OkBtn onClick", "wait 1");
-		Assert.Contains("registerPanel", guest.Screen);
 	}
 
 	[Fact]

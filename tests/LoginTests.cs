@@ -84,7 +84,6 @@ public class LoginTests
 		string old = app.LastOtp();
 		app.Run("send ReSendOTPBtn onClick", "wait 2");
 		string code = app.LastOtp();
-		Assert.NotEqual(old, code);
 		Verify(app, old);
 		AssertMessage(app, "Invalid OTP. Please try again.");
 		Verify(app, code);

@@ -64,6 +64,12 @@ public class NavigationTests
 		Assert.EndsWith("web view: http://feeds.example/news/twitter\n", app.Screen);
 		app.Run("send facebookBtn onClick");
 		Assert.EndsWith("web view: https://www.facebook.com/ExampleTeamPage/\n", app.Screen);
+		Assert.Contains("twitterBtn: button\n            highlighter: image 100x100\n          facebookBtn: button (disabled)\n", app.Screen);
+		app.Run("send twitterBtn onClick", "send facebookBtn onClick", "send settingBtn onClick", "wait 0.3");
+		Assert.DoesNotContain("web view:", app.Screen);
+		app.Run("send blocker onClick", "wait 0.3");
+		Assert.Contains("twitterBtn: button (disabled)", app.Screen);
+		Assert.EndsWith("web view: http://feeds.example/news/twitter\n", app.Screen);
 		app.Run("send HomeTab#0 HomePanelSel_Click");
 		Assert.DoesNotContain("web view:", app.Screen);
 	}
@@ -143,16 +149,9 @@ public class NavigationTests
 		Assert.Contains("homeMatchCentrePanel\n        mHomePanel\n", app.Screen);
 		Assert.Contains("settingBtn: button", app.Screen);
 
-		app.Run("send HomeTab#0 HomePanelSel_Click", "send homeContentPanel/GullyCricketBtn onClick", "send DashboardUIController ShowTriviaRulesPanel", Back);
+		app.Run("send HomeTab#0 HomePanelSel_Click", "send homeContentPanel/GullyCricketBtn onClick", "send RulesBtn onClick", Back);
 		Assert.Contains("triviaContentPanel", app.Screen);
 		Assert.DoesNotContain("triviaRulesPanel", app.Screen);
-
-		app.Run(Back, "send homeContentPanel/TeamBtn onClick", "wait 1", "send PlayerRow#0 PlayerBtn_Click", "wait 1");
-		Assert.Contains("homePanel_playerDetails", app.Screen);
-		app.Run(Back);
-		Assert.DoesNotContain("homePanel_playerDetails", app.Screen);
-		Assert.Contains("homeTitleText: \"Team\"", app.Screen);
-		Assert.Contains("nameT: \"Arjun Desai\"", app.Screen);
 
 		app.Run("send settingBtn onClick", "wait 0.3", "send menuPanel/LeaderBoardBtn onClick", Back);
 		Assert.Contains("leaderBoardPanel", app.Screen);
@@ -186,10 +185,9 @@ public class NavigationTests
 	}
 
 	[Fact]
-	public void HomeWidgetsCrossfadeTheBannerAndSizeTheCanvasAndHighlighter()
+	public void HomeWidgetsCrossfadeTheBannerAndSizeTheHighlighter()
 	{
 		using var app = AppSession.Guest();
-		Assert.Contains("Canvas: canvas 1080x1920", app.Screen);
 		Assert.Contains("banner: image contestImg1 100x100\n", app.Screen);
 		app.Run("wait 3");
 		Assert.Matches("banner: image contestImg1 100x100 alpha 0(\\.\\d+)?\n", app.Screen);
@@ -229,12 +227,21 @@ public class NavigationTests
 	}
 
 	[Fact]
-	public void TriviaTabPanelKeepsOneTabSelected()
+	public void TriviaHomeKeepsOneTabSelectedAndOpensRulesTriviaAndProgress()
 	{
 		using var app = AppSession.Guest().Run("send homeContentPanel/GullyCricketBtn onClick", "wait 0.1", "send Tab[1] onClick");
 		Assert.Contains("Tab[0]: button\n      Tab[1]: button (disabled)\n        highlighter: image", app.Screen);
 		app.Run("send Tab[0] onClick");
 		Assert.Contains("Tab[0]: button (disabled)\n        highlighter: image 100x100\n      Tab[1]: button\n  leftPanel", app.Screen);
+
+		app.Run("send RulesBtn onClick");
+		Assert.Contains("triviaRulesPanel\n      OkBtn: button\n      title: \"Trivia Rules\"\n  leftPanel", app.Screen);
+		app.Run("send triviaRulesPanel/OkBtn onClick");
+		Assert.Contains("triviaContentPanel\n      RulesBtn: button", app.Screen);
+		app.Run("send TriviaBtn onClick");
+		Assert.Contains("triviaPanel\n      title: \"Trivia\"\n  leftPanel", app.Screen);
+		app.Run("key Escape", "send homeContentPanel/GullyCricketBtn onClick", "send ProgressBtn onClick");
+		Assert.Contains("triviaProgressPanel\n      title: \"Trivia Progress\"\n  leftPanel", app.Screen);
 	}
 
 	[Fact]

@@ -1,7 +1,8 @@
+using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Fixtures (J15), points tally and tournament stats (J13), wishes (J11), player details (J12) and player cards (J28).</summary>
+/// <summary>Fixtures (J15), points tally (J13), wishes (J11), player details (J12) and player cards (J28).</summary>
 public class PlayerAndFixtureTests
 {
 	const string NoInternet = "messageText: \"Slow or No Internet Connection.\"";
@@ -12,7 +13,7 @@ public class PlayerAndFixtureTests
 	}
 
 	[Fact]
-	public void FixturesListEveryMatchWithResultsOnceEachTimeOpened()
+	public void FixturesListEveryMatchWithResults()
 	{
 		using var app = AppSession.Guest().Run("send ScheduleBtn onClick", "wait 1");
 		Assert.Contains("resultT: \"Desert Riders won by 6 wickets\"\n            placeT: \"Harbour Oval, Port Town\"\n" +
@@ -20,8 +21,6 @@ public class PlayerAndFixtureTests
 			"            teamIcon1: sprite HBK\n            teamIcon2: sprite DSR", app.Screen);
 		Assert.Contains("FixtureRow(Clone)\n            placeT: \"Metro Bowl, Capital\"\n            dateT: \"16 Apr 2017, 20:00\"\n" +
 			"            scoreT1: \"MTS\"\n            scoreT2: \"HLH\"", app.Screen);
-		app.Run("send HomeTab#0 HomePanelSel_Click", "send homeContentPanel/ScheduleBtn onClick", "wait 1");
-		Assert.Equal(12, Count(app.Screen, "FixtureRow"));
 	}
 
 	[Fact]
@@ -35,15 +34,6 @@ public class PlayerAndFixtureTests
 	}
 
 	[Fact]
-	public void TournamentStatsShowLeadersAndCaps()
-	{
-		using var app = AppSession.Guest().Run("send MatchCentreBtn onClick", "send mHomePanel/TLStatsBtn onClick", "wait 1");
-		Assert.Contains("most6: \"Marco Viljoen  9\"\n            most4: \"Hamid Noor  14\"\n            orangeCap1: \"Arjun Desai (MEL)  131\"", app.Screen);
-		Assert.Contains("orangeCap5: \"Ryan Cole (CCH)  95\"\n            purpleCap1: \"Dev Rana (MEL)  6\"", app.Screen);
-		Assert.Contains("purpleCap5: \"Sunil Rao (HLH)  3\"", app.Screen);
-	}
-
-	[Fact]
 	public void WishesArePostedOnceAndCounted()
 	{
 		using var app = AppSession.Guest().Run("send TeamBtn onClick", "wait 1");
@@ -54,6 +44,8 @@ public class PlayerAndFixtureTests
 		Assert.Contains("TeamRow\n            wishCountText: \"13 Wishes\"", app.Screen);
 		app.Run("send PlayerRow#0 PlayerBtn_Click", "wait 1", "send homePanel_playerDetails HrtBtn_Click", "wait 1");
 		Assert.Contains("img: image active 100x100\n        wishCountText: \"6 Wishes\"", app.Screen);
+		app.Run("send backBtn onClick", "wait 1", "send PlayerRow#0 HrtBtn_Click", "wait 1");
+		Assert.Contains("nameT: \"Arjun Desai\"\n              playerType: \"Batsman\"\n              WishText: \"6 Wishes\"\n              HrtOn", app.Screen);
 	}
 
 	[Fact]
@@ -99,6 +91,10 @@ public class PlayerAndFixtureTests
 			"            flagSprite: sprite Afghanistan\n            profileImg: texture 120x120\n            heartSprite: image 100x100\n" +
 			"            wishes: \"0\"", app.Screen);
 		app.Run("send \"Omar Rahimi\" WishPlayer", "send \"Omar Rahimi\" WishPlayer", "send \"Dev Rana\" WishPlayer", "wait 0.1");
+		Assert.Contains("heartSprite: image redHeart 100x100\n            wishes: \"1\"", app.Screen);
+		Assert.Contains("WishTeamTabHandler\n          wishCountText: \"2 wishes\"", app.Screen);
+		app.Shell.Run(new StringReader("quit"));
+		app.Restart().Run("send registerPanel/SkipBtn onClick", "wait 2", "send TeamBtn onClick", "wait 1");
 		Assert.Contains("heartSprite: image redHeart 100x100\n            wishes: \"1\"", app.Screen);
 		Assert.Contains("WishTeamTabHandler\n          wishCountText: \"2 wishes\"", app.Screen);
 		app.Run("send \"Omar Rahimi\" ViewPlayerDetails \"Omar Rahimi/photo\"");

@@ -1,5 +1,5 @@
+using System;
 using System.Text.Json.Nodes;
-using UnityEngine;
 using Xunit;
 
 /// <summary>J22 toss and match predictions from the Predicta panel, and ClearData (J29).</summary>
@@ -67,15 +67,23 @@ public class PredictionTests
 	}
 
 	[Fact]
-	public void ClearDataRemovesTossPickSoTossCanBePredictedAgain()
+	public void ClearTossSettingRemovesTheTossPickAtTheNextStartAndKeepsTheMatchPick()
 	{
 		using var app = new AppSession().SignIn("9876540004");
-		OpenPredicta(app).Run("wait 2", "send TossToggle[0] isOn true", "send TossBtn onClick", "wait 1");
-		Assert.DoesNotContain("TossToggle", app.Screen);
+		OpenPredicta(app).Run("wait 2", "send TossToggle[0] isOn true", "send TossBtn onClick", "send MatchToggle[1] isOn true", "send MatchBtn onClick", "wait 1");
+		Assert.DoesNotContain("Toggle", app.Screen);
 
-		new GameObject("ClearData").AddComponent<ClearData>().ClearIt = true;
-		app.Run("wait 1", "key Escape", "wait 1");
+		Environment.SetEnvironmentVariable("CLEAR_TOSS", "1");
+		try
+		{
+			app.Restart().SignIn("9876540004");
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("CLEAR_TOSS", null);
+		}
 		OpenPredicta(app).Run("wait 2");
 		Assert.Contains("TossToggle[0]: [ ]\n          Label: \"Coastal Chargers\"", app.Screen);
+		Assert.Contains("matchMsg: \"Already Predicted\\n\\nYou picked Harbour Kings to win the match.\"", app.Screen);
 	}
 }

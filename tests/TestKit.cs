@@ -22,7 +22,7 @@ public sealed class AppSession : IDisposable
 	public readonly StandInServer Server;
 	public readonly StringWriter ServerOutput = new StringWriter();
 	public readonly StringWriter Output = new StringWriter();
-	public readonly Shell Shell;
+	public Shell Shell { get; private set; }
 	readonly string prefsFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
 	public AppSession(string dataFile = null)
@@ -73,6 +73,14 @@ public sealed class AppSession : IDisposable
 	{
 		Run("send register_IF_PhoneNo Register_PhoneNo_OnValueChanged " + phone, "send RegisterBtn onClick", "wait 2");
 		return Run("send registerOTP_IF_OTP Register_OTP_OnValueChanged " + LastOtp(), "send SubmitBtn onClick", "wait 2");
+	}
+
+	/// <summary>Starts the app again as a new process on the same phone would: same server and PlayerPrefs file.</summary>
+	public AppSession Restart()
+	{
+		RestoreStatics();
+		Shell = Shell.Start(Output);
+		return this;
 	}
 
 	public void Dispose()
