@@ -318,10 +318,9 @@ namespace DG.Tweening
 		{
 			if (ease == Ease.Linear)
 				return t;
-			int e = (ease == Ease.Unset ? (int)Ease.OutQuad : (int)ease) - 2;
-			switch (e % 3) {
-			case 0: return In (t);
-			case 1: return 1 - In (1 - t);
+			switch (ease == Ease.Unset ? Ease.OutQuad : ease) {
+			case Ease.InQuad: return In (t);
+			case Ease.OutQuad: return 1 - In (1 - t);
 			default: return t < 0.5f ? In (2 * t) / 2 : 1 - In (2 - 2 * t) / 2;
 			}
 		}

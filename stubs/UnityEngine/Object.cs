@@ -64,8 +64,9 @@ namespace UnityEngine
 			var clone = CloneTree(root, map);
 			foreach (var pair in map) CopyFields(pair.Key, pair.Value, pair.Key.GetType(), typeof(Object), map, 0);
 			clone.name = root.name + "(Clone)";
-			place = place ?? (root.transform.position, root.transform.rotation);
-			if (place != null) { clone.transform.position = place.Value.pos; clone.transform.rotation = place.Value.rot; }
+			var (pos, rot) = place ?? (root.transform.position, root.transform.rotation);
+			clone.transform.position = pos;
+			clone.transform.rotation = rot;
 			Engine.HierarchyChanged(clone);
 			return map[original];
 		}
