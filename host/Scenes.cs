@@ -323,6 +323,7 @@ public static class Scenes
 		Wire (prediction.TossBtn.gameObject, prediction.OnTossSubmitBtnClick);
 		Wire (prediction.MatchBtn.gameObject, prediction.OnMatchSubmitBtnClick);
 		Button (games.gamePopUp, "BackBtn", games.OnClickBackBtn);
+		Button (feeds.contentPopUp, "BackBtn", feeds.OnClickBackBtn);
 		Child<Image> (pui.homePanelHor_ContentType1, "highlighter").gameObject.AddComponent<SetHighlighterSize> ();
 		((RectTransform) pui.homePanelHor_ContentType1.transform).sizeDelta = new Vector2 (240, 100);
 		banner.GetComponent<Image> ().sprite = banner.contestImg1;

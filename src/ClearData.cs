@@ -31,7 +31,7 @@ public class ClearData : MonoBehaviour {
 
 		WWW www = new WWW ("https://api.example/index", rawData);
 		yield return www;
-		if (www.isDone) {
+		if (www.isDone && www.error == null) {
 			print (www.text);
 			
 			string jsonData = www.text;

@@ -117,10 +117,10 @@ public class CustomTransition : MonoBehaviour
 			return;
 		}
 
-		// CompleteAll finishes every running tween in the game, not only this object's, snapping
-		// them to their end values and firing their callbacks.
+		// Complete finishes this object's running tween, snapping it to its end values and firing
+		// its callbacks.
 		if (DOTween.IsTweening (transform))
-			DOTween.CompleteAll ();
+			DOTween.Complete (transform);
 
 		Debug.Log ("Showing");
 
@@ -152,7 +152,7 @@ public class CustomTransition : MonoBehaviour
 		}
 		
 		if (DOTween.IsTweening (transform))
-			DOTween.CompleteAll ();
+			DOTween.Complete (transform);
 
 		if (transitionType == CustomEffectManager.TransitionType.MOVE)
 			Move (transformEntityHide, callBack);

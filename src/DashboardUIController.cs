@@ -674,30 +674,23 @@ public class DashboardUIController : MonoBehaviour, IErrorMsgNLoader {
     }
 
     bool IsValidateUserProfilePanelNew() {
-        // Only the first changed field is checked, in the order name, then location, then email.
-        // If the name changed and is not empty, true is returned even when the new email is
-        // invalid or the location was cleared.
+        // Each changed field is checked, in the order name, then location, then email; the first
+        // one refused sets errorResp.
         if( (LoginManager.instance.userName != DashboardManager.instance.userProfileUserName) ) {
             // An empty name is rejected only when it differs from the stored name. If the stored
             // name is already empty, this branch is never reached.
-            if( DashboardManager.instance.userProfileUserName != string.Empty ) {
-                return true;
-            }
-            else {
+            if( DashboardManager.instance.userProfileUserName == string.Empty ) {
                 errorResp = "Please Enter Your UserName";
                 return false;
             }
         }
-        else if( LoginManager.instance.location != DashboardManager.instance.userProfilePlace ) {
-            if( DashboardManager.instance.userProfilePlace != string.Empty ) {
-                return true;
-            }
-            else {
+        if( LoginManager.instance.location != DashboardManager.instance.userProfilePlace ) {
+            if( DashboardManager.instance.userProfilePlace == string.Empty ) {
                 errorResp = "Please Enter Your Location";
                 return false;
             }
         }
-        else if( LoginManager.instance.userEmail != DashboardManager.instance.userProfileEmailId ) {
+        if( LoginManager.instance.userEmail != DashboardManager.instance.userProfileEmailId ) {
             if( DashboardManager.instance.userProfileEmailId != string.Empty ) {
                 if( Validate.IsEmail( DashboardManager.instance.userProfileEmailId ) ) {
                     return true;

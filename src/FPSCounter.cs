@@ -7,7 +7,7 @@ public class FPSCounter {
 	private float timeleft;
 	private float delta;
 	public float updateInterval = 0.5f;
-	private int frames = 1;
+	private int frames = 0;
 
 	public FPSCounter() {
 		timeleft = updateInterval;

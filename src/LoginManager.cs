@@ -185,7 +185,8 @@ public class LoginManager : MonoBehaviour
 
     internal void ClearLocalVairablesReferenceValues()
     {
-        SetVariableValues(string.Empty, registerPhoneNo, registerOTP);
+        registerPhoneNo = string.Empty;
+        registerOTP = string.Empty;
     }
 
     #endregion

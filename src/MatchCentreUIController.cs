@@ -140,7 +140,7 @@ public class MatchCentreUIController : MonoBehaviour {
 
         ShowMCNavPanel();
         mcNavHndrl.SetBtnActiveState(3);
-        ActivateWebView("http://widget.cricketapi.com/widget_v2/series/iplt20_2017/team/gl/stats/?key=YOUR_CRICKETAPI_KEY&&theme_css=gl_theme");
+        ActivateWebView("https://widget.cricketapi.com/widget_v2/series/iplt20_2017/team/gl/stats/?key=YOUR_CRICKETAPI_KEY&&theme_css=gl_theme");
     }
 
     internal void ShowTLStats()
@@ -150,7 +150,7 @@ public class MatchCentreUIController : MonoBehaviour {
 
         ShowMCNavPanel();
         mcNavHndrl.SetBtnActiveState(4);
-        ActivateWebView("http://widget.cricketapi.com/widget_v2/series/iplt20_2017/stats/?key=YOUR_CRICKETAPI_KEY&show_stats=1&theme_css=gl_theme");
+        ActivateWebView("https://widget.cricketapi.com/widget_v2/series/iplt20_2017/stats/?key=YOUR_CRICKETAPI_KEY&show_stats=1&theme_css=gl_theme");
     }
     
     /// <summary>

@@ -89,5 +89,6 @@ public class NewsFeedController : MonoBehaviour {
 	public void OnClickBackBtn()
 	{
         Hide ();
+        WebMediator.Hide ();
     }
 }

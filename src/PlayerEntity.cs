@@ -237,14 +237,15 @@ public class PlayerEntity
             // Unity's WWW returns an 8 by 8 placeholder texture when the bytes cannot be decoded
             // as an image, so that size is treated as a failed load even though there is no error
             // string.
-            if (rInfo.www.texture.width == 8 && rInfo.www.texture.height == 8)
+            Texture2D texture = rInfo.www.texture;
+            if (texture.width == 8 && texture.height == 8)
             {
                 Debug.LogError("Image formate unknown");
-
+                isImgLoadError = true;
             }
             else
             {
-                imgTexture = rInfo.www.texture;
+                imgTexture = texture;
                 isImgLoaded = true;
             }
 

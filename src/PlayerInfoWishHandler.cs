@@ -54,6 +54,7 @@ public class PlayerInfoWishHandler : MonoBehaviour {
 	{
         if (!isClicked)
         {
+            isClicked = true;
             WishHitDataFetch.Instance.PutPlayerWishHit (playerInfo.PlayerId, new OnServiceCallBack(OnGetDetailServiceCallBack));
         }
     }
@@ -67,6 +68,7 @@ public class PlayerInfoWishHandler : MonoBehaviour {
         }
         else
         {
+            isClicked = false;
             PopUpManager.instance.Show (string.Empty, "Slow or No Internet Connection.");
             Debug.LogError ("GetDetailService fail");
             Debug.LogError ("error :" + error);

@@ -49,10 +49,9 @@ public class PredictTossMatch : MonoBehaviour
         {
             if (www.error != null)
             {
-                // On a transport error the callback gets the team id in the message slot, not an
-                // error text.
+                // On a transport error the callback gets the same message as any other failure.
                 if(serviceCallBack!=null)
-                    CallBackHandler(false, teamID);
+                    CallBackHandler(false, "Slow or No Internet Connection.");
 
                 yield break;
             }
@@ -101,7 +100,7 @@ public class PredictTossMatch : MonoBehaviour
             if (www.error != null)
             {
                 if (serviceCallBack != null)
-                    CallBackHandler(false, teamID);
+                    CallBackHandler(false, "Slow or No Internet Connection.");
 
                 yield break;
             }

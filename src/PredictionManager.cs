@@ -214,6 +214,10 @@ public class PredictionManager : MonoBehaviour
 
     public void OnTossSubmitBtnClick()
     {
+        if (!TossToggles[0].isOn && !TossToggles[1].isOn)
+        {
+            return;
+        }
         LoaderManager.ShowLoader();
         if (TossToggles[0].isOn == true)
         {
@@ -227,6 +231,10 @@ public class PredictionManager : MonoBehaviour
 
     public void OnMatchSubmitBtnClick()
     {
+        if (!MatchToggles[0].isOn && !MatchToggles[1].isOn)
+        {
+            return;
+        }
         LoaderManager.ShowLoader();
         if (MatchToggles[0].isOn == true)
         {

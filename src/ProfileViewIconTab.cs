@@ -37,13 +37,14 @@ public class ProfileViewIconTab : MonoBehaviour
 		if (rInfo.www != null && rInfo.www.error == null)
 		{
 			// An 8x8 texture is treated as an undecodable download and is not applied.
-			if (rInfo.www.texture.width == 8 && rInfo.www.texture.height == 8)
+			Texture2D texture = rInfo.www.texture;
+			if (texture.width == 8 && texture.height == 8)
 			{
 				Debug.LogError("Image formate unknown");
 			}
 			else
 			{
-				this.GetComponent<RawImage>().texture = rInfo.www.texture;
+				this.GetComponent<RawImage>().texture = texture;
 			}
 		}
 		else

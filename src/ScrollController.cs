@@ -22,6 +22,7 @@ public class ScrollController : MonoBehaviour {
 	/// </summary>
 	internal void Show (SCROLL_TYPE _scrollType) {
 		this.scrollType = _scrollType;
+		isVisiable = true;
 		if (scrollType == SCROLL_TYPE.FIXTURES_SCROLL) {
 			if(playerScrollContainer.activeSelf)
 			{

@@ -43,11 +43,9 @@ public class SelectedPlayerTabHandler : MonoBehaviour {
 		SetPlayerStats(playerInfo.PlayerRoleDetail);
 
 
-		// Loads when no texture is held yet or the last try failed, so a loaded photo is not
-		// fetched twice.
-		if (!playerInfo.IsImgLoaded || playerInfo.IsImgLoadError) {
-			LoadPlayerImage ();
-		}
+		// LoadPlayerImage fetches the photo only when none is loaded yet and otherwise applies the
+		// loaded one, so a loaded photo is not fetched twice.
+		LoadPlayerImage ();
 	}
 
 	/// <summary>

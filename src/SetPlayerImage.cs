@@ -92,7 +92,8 @@ public class SetPlayerImage : MonoBehaviour
         if (rInfo.www != null && rInfo.www.error == null)
         {
             // An 8x8 result is treated as an undecodable image and falls back to the placeholder.
-            if (rInfo.www.texture.width == 8 && rInfo.www.texture.height == 8)
+            Texture2D texture = rInfo.www.texture;
+            if (texture.width == 8 && texture.height == 8)
             {
                 Debug.LogError("Image formate unknown");
                 pic.texture = IconLoader.instance.playerCoverIcon;
@@ -100,9 +101,9 @@ public class SetPlayerImage : MonoBehaviour
             else
             {
                 // The RawImage takes the downloaded texture's pixel size.
-                Vector2 imgSize = new Vector2(rInfo.www.texture.width, rInfo.www.texture.height);
+                Vector2 imgSize = new Vector2(texture.width, texture.height);
                 Debug.LogError("Hit "+ imgSize);
-                this.pic.texture = rInfo.www.texture;
+                this.pic.texture = texture;
                 this.pic.GetComponent<RectTransform>().sizeDelta = imgSize;
             }
         }

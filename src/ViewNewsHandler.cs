@@ -62,12 +62,13 @@ public class ViewNewsHandler : MonoBehaviour {
 		{
 			// An 8x8 texture counts as a failed decode, since Unity's WWW returns that placeholder
 			// when the bytes are not a readable image.
-			if (rInfo.www.texture.width == 8 && rInfo.www.texture.height == 8) {
+			Texture2D texture = rInfo.www.texture;
+			if (texture.width == 8 && texture.height == 8) {
 				Debug.LogError ("Image formate unknown");
 			} 
 			else 
 			{
-				imgTexture = rInfo.www.texture;
+				imgTexture = texture;
 				isImgLoaded = true;
 				if(imgMat != null){
 					imgMat.mainTexture = imgTexture;

@@ -22,8 +22,8 @@ public class WishHitDataFetch : MonoBehaviour {
 
     private string url = "http://wishservice.example/index";
     /// <summary>
-    /// All requests share this multicast delegate. CallBackHandler invokes every callback attached
-    /// so far once, then clears it.
+    /// Each request attaches its own callback here only when its reply has arrived, and
+    /// CallBackHandler invokes it once, then clears it.
     /// </summary>
     private OnServiceCallBack serviceCallBack;
 
@@ -42,17 +42,15 @@ public class WishHitDataFetch : MonoBehaviour {
     }
 
     /// <summary>
-    /// Unlike the fetch methods, the wish posts attach their callback before the request starts,
-    /// and the coroutine only checks the delegate for null.
+    /// Like the fetch methods, the wish posts hand their callback to the coroutine, so a reply
+    /// reaches only its own request's callback.
     /// </summary>
     internal void PutTeamWishHit(OnServiceCallBack _callback) {
-        this.serviceCallBack += _callback;
-        this.StartCoroutine("putTeamHit");
+        this.StartCoroutine("putTeamHit", _callback);
     }
 
     internal void PutPlayerWishHit(string playerID, OnServiceCallBack _callback) {
-        this.serviceCallBack += _callback;
-        this.StartCoroutine("putPlayerHit", playerID);
+        this.StartCoroutine(this.putPlayerHit(playerID, _callback));
     }
 
     /// <summary>
@@ -157,7 +155,7 @@ public class WishHitDataFetch : MonoBehaviour {
         }
     }
 
-    IEnumerator putTeamHit() {
+    IEnumerator putTeamHit(OnServiceCallBack _callback) {
         WWWForm rawData = new WWWForm();
         rawData.AddField("user_access_token", "IPLguest");
         rawData.AddField("method", "teamWishList");
@@ -167,7 +165,8 @@ public class WishHitDataFetch : MonoBehaviour {
 
         if (www.isDone) {
             if (www.error != null) {
-                if (this.serviceCallBack != null) {
+                if (_callback != null) {
+                    this.serviceCallBack += _callback;
                     this.CallBackHandler(false, string.Empty);
                 }
                 yield break;
@@ -177,20 +176,22 @@ public class WishHitDataFetch : MonoBehaviour {
             var result = dict["response_string"];
             if (result.Equals("Success")) {
                 this.WishListTeamCounter = dict["wishCount"].ToString();
-                if (this.serviceCallBack != null) {
+                if (_callback != null) {
                     // On success, the second argument carries the new team count, not an error
                     // message.
+                    this.serviceCallBack += _callback;
                     this.CallBackHandler(true, WishListTeamCounter);
                 }
             } else {
-                if (this.serviceCallBack != null) {
+                if (_callback != null) {
+                    this.serviceCallBack += _callback;
                     this.CallBackHandler(false, string.Empty);
                 }
             }
         }
     }
 
-    IEnumerator putPlayerHit(string PlayerID) {
+    IEnumerator putPlayerHit(string PlayerID, OnServiceCallBack _callback) {
         WWWForm rawData = new WWWForm();
         rawData.AddField("user_access_token", "IPLguest");
         rawData.AddField("method", "playerWishList");
@@ -201,7 +202,8 @@ public class WishHitDataFetch : MonoBehaviour {
 
         if (www.isDone) {
             if (www.error != null) {
-                if (this.serviceCallBack != null) {
+                if (_callback != null) {
+                    this.serviceCallBack += _callback;
                     this.CallBackHandler(false, string.Empty);
                 }
                 yield break;
@@ -217,11 +219,13 @@ public class WishHitDataFetch : MonoBehaviour {
                 // still gets an entry.
                 this.WishListPlayerData[PlayerID] = PlayerWishCount.ToString();
                 Debug.Log(PlayerWishCount.ToString());
-                if (this.serviceCallBack != null) {
+                if (_callback != null) {
+                    this.serviceCallBack += _callback;
                     this.CallBackHandler(true, PlayerWishCount.ToString());
                 }
             } else {
-                if (this.serviceCallBack != null) {
+                if (_callback != null) {
+                    this.serviceCallBack += _callback;
                     this.CallBackHandler(false, string.Empty);
                 }
             }
@@ -229,8 +233,8 @@ public class WishHitDataFetch : MonoBehaviour {
     }
 
     /// <summary>
-    /// Callers must check serviceCallBack for null first. Clearing it means the next request starts
-    /// with no callbacks attached.
+    /// Callers must attach a callback to serviceCallBack first. Clearing it means the next request
+    /// starts with no callbacks attached.
     /// </summary>
     internal void CallBackHandler(bool success, string ErrorMsg) {
         this.serviceCallBack(success, ErrorMsg);

@@ -53,9 +53,7 @@ public class WishListSelectedPlayerHandler : MonoBehaviour {
         this.playerType.Text = playerInfo.PlayerRoleDetail;
         // A request is made only if the image has never loaded. An already loaded texture is
         // reapplied in LoadPlayerImage without one.
-        if (!this.playerInfo.IsImgLoaded || this.playerInfo.IsImgLoadError) {
-            this.LoadPlayerImage();
-        }
+        this.LoadPlayerImage();
     }
 
     private void LoadPlayerImage() {
@@ -98,6 +96,7 @@ public class WishListSelectedPlayerHandler : MonoBehaviour {
 
     public void HrtBtn_Click() {
         if (!IsClicked) {
+            IsClicked = true;
             // Only one wish per row. The count shown afterwards comes from the cache, which
             // putPlayerHit updates before calling back.
             WishHitDataFetch.Instance.PutPlayerWishHit(this.playerInfo.PlayerId, new OnServiceCallBack(OnGetDetailServiceCallBack));
@@ -109,6 +108,7 @@ public class WishListSelectedPlayerHandler : MonoBehaviour {
             // On success, the second argument carries the new count, not an error.
             OnSuccess(error);
         } else {
+            IsClicked = false;
             PopUpManager.instance.Show(string.Empty, "Slow or No Internet Connection.");
             Debug.LogError("GetDetailService fail");
             Debug.LogError("error :" + error);

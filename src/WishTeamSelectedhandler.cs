@@ -24,13 +24,12 @@ public class WishTeamSelectedhandler : MonoBehaviour {
     }
 
     internal void SetWishCounterText() {
-        if (WishHitDataFetch.Instance == null) {
+        // getTeamWishCount is null until a team request succeeds, so the count reads 0 until then.
+        if (WishHitDataFetch.Instance == null || WishHitDataFetch.Instance.getTeamWishCount() == null) {
             this.wishCountText.Text = "0 Wish";
             return;
         }
         string temp = "Wish";
-        // Needs a team count already cached, since getTeamWishCount is null until a team request
-        // succeeds.
         if (int.Parse(WishHitDataFetch.Instance.getTeamWishCount()) > 1) {
             temp = "Wishes";
         }
@@ -39,6 +38,7 @@ public class WishTeamSelectedhandler : MonoBehaviour {
 
     public void PlayerBtn_Click() {
         if (!IsClicked) {
+            IsClicked = true;
             WishHitDataFetch.Instance.PutTeamWishHit(new OnServiceCallBack(OnGetDetailServiceCallBack));
         }
     }
@@ -47,6 +47,7 @@ public class WishTeamSelectedhandler : MonoBehaviour {
         if (isSuccessful) {
             OnSuccess(error);
         } else {
+            IsClicked = false;
             PopUpManager.instance.Show(string.Empty, "Slow or No Internet Connection.");
             Debug.LogError("GetDetailService fail");
             Debug.LogError("error :" + error);

@@ -63,6 +63,7 @@ public class WishTeamTabHandler : MonoBehaviour {
 
     public void PlayerBtn_Click() {
         if (!IsClicked) {
+            IsClicked = true;
             WishHitDataFetch.Instance.PutTeamWishHit(new OnServiceCallBack(OnGetDetailServiceCallBack));
         }
     }
@@ -71,6 +72,7 @@ public class WishTeamTabHandler : MonoBehaviour {
         if (isSuccessful) {
             OnSuccess(error);
         } else {
+            IsClicked = false;
             PopUpManager.instance.Show(string.Empty, "Slow or No Internet Connection.");
             Debug.LogError("GetDetailService fail");
             Debug.LogError("error :" + error);

@@ -142,6 +142,10 @@ public class DashboardTests
 		Menu(app, "ProfileBtn").Run("send profileEditBtn onClick", "send userProfile_IF_UserName UserProfile_UserName_OnValueChanged", "send profileSaveBtn onClick");
 		Assert.Contains("messageText: \"Please Enter Your UserName\"", app.Screen);
 
+		app.Run("send messagePopup/OkBtn onClick", "send profileEditBtn onClick", "send userProfile_IF_UserName UserProfile_UserName_OnValueChanged Asha R. Mehta",
+			"send userProfile_IF_EmailId UserProfile_EmailID_OnValueChanged asha.mail.example", "send profileSaveBtn onClick", "wait 1");
+		Assert.Contains("messageText: \"Please Enter Valid EmailId !!!\"", app.Screen);
+
 		app.Run("send messagePopup/OkBtn onClick", "send profileEditBtn onClick", "send userProfile_IF_UserName UserProfile_UserName_OnValueChanged Asha Mehta",
 			"send userProfile_IF_EmailId UserProfile_EmailID_OnValueChanged tom@mail.example", "send profileSaveBtn onClick", "wait 1");
 		Assert.Contains("messageText: \"This email id is already registered with another account.\"", app.Screen);

@@ -45,7 +45,7 @@ public class NavigationTests
 
 		app.Run("send mcNavPanel/TLStatsBtn onClick", "wait 1");
 		Assert.Contains("TLStatsBtn: button\n            highlight: image 100x100\n        tStats\n", app.Screen);
-		Assert.Contains("web view: http://widget.cricketapi.com/widget_v2/series/iplt20_2017/stats/", app.Screen);
+		Assert.Contains("web view: https://widget.cricketapi.com/widget_v2/series/iplt20_2017/stats/", app.Screen);
 		Assert.Equal(2, Count(app.Output.ToString(), "Ad: interstitial requested"));
 
 		app.Run("send HomeTab#0 HomePanelSel_Click", "send MoreDetailsBtn onClick", "wait 0.1");
@@ -70,6 +70,8 @@ public class NavigationTests
 		app.Run("send blocker onClick", "wait 0.3");
 		Assert.Contains("twitterBtn: button (disabled)", app.Screen);
 		Assert.EndsWith("web view: http://feeds.example/news/twitter\n", app.Screen);
+		app.Run("send contentPopUp/BackBtn onClick");
+		Assert.DoesNotContain("web view:", app.Screen);
 		app.Run("send HomeTab#0 HomePanelSel_Click");
 		Assert.DoesNotContain("web view:", app.Screen);
 	}

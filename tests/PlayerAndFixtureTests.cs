@@ -38,8 +38,9 @@ public class PlayerAndFixtureTests
 	{
 		using var app = AppSession.Guest().Run("send TeamBtn onClick", "wait 1");
 		Assert.Contains("nameT: \"Kiran Joshi\"\n              playerType: \"WK-Batsman\"\n              WishText: \"0 Wish\"", app.Screen);
-		app.Run("send PlayerRow#1 HrtBtn_Click", "wait 1", "send PlayerRow#1 HrtBtn_Click", "wait 1");
+		app.Run("send PlayerRow#1 HrtBtn_Click", "send PlayerRow#4 HrtBtn_Click", "wait 1", "send PlayerRow#1 HrtBtn_Click", "wait 1");
 		Assert.Contains("WishText: \"1 Wish\"\n              HrtOn", app.Screen);
+		Assert.Contains("nameT: \"Liam Brooks\"\n              playerType: \"Bowling Allrounder\"\n              WishText: \"1 Wish\"\n              HrtOn", app.Screen);
 		app.Run("send TeamRow PlayerBtn_Click", "wait 1", "send TeamRow PlayerBtn_Click", "wait 1");
 		Assert.Contains("TeamRow\n            wishCountText: \"13 Wishes\"", app.Screen);
 		app.Run("send PlayerRow#0 PlayerBtn_Click", "wait 1", "send homePanel_playerDetails HrtBtn_Click", "wait 1");
@@ -81,6 +82,11 @@ public class PlayerAndFixtureTests
 		app.Run("send OkBtn onClick", "send PlayerRow#3 HrtBtn_Click", "wait 1");
 		Assert.Contains(NoInternet, app.Screen);
 		Assert.Contains("WishText: \"2 Wishes\"\n              HrtOff", app.Screen);
+
+		using var offline = new AppSession();
+		offline.Server.Dispose();
+		offline.Run("send registerPanel/SkipBtn onClick", "wait 2", "send OkBtn onClick", "send HomeTab#1 HomePanelSel_Click", "wait 1");
+		Assert.Contains("TeamRow\n            wishCountText: \"0 Wish\"", offline.Screen);
 	}
 
 	[Fact]

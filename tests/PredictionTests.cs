@@ -32,7 +32,9 @@ public class PredictionTests
 	public void PredictMatchShowsServerMessage()
 	{
 		using var app = new AppSession().SignIn("9876540002");
-		OpenPredicta(app).Run("wait 2", "send MatchToggle[0] isOn true", "send MatchBtn onClick", "wait 1");
+		OpenPredicta(app).Run("wait 2", "send TossBtn onClick", "send MatchBtn onClick", "wait 1");
+		Assert.DoesNotContain("loader:", app.Screen);
+		app.Run("send MatchToggle[0] isOn true", "send MatchBtn onClick", "wait 1");
 		Assert.Contains("matchMsg: \"Thank You\\n\\nYou picked Coastal Chargers to win the match, with 1 fan so far.\"", app.Screen);
 		Assert.DoesNotContain("MatchToggle", app.Screen);
 		Assert.Contains("TossToggle[0]", app.Screen);

@@ -249,11 +249,11 @@ namespace DG.Tweening
 			return tweens.Exists (t => t.target == target && !t.nested && !t.complete && t.Alive);
 		}
 
-		// Sends every finite tween to its end (firing OnComplete); infinite loops are left running.
-		public static void CompleteAll ()
+		// Sends every finite tween of the target to its end (firing OnComplete); infinite loops are left running.
+		public static void Complete (object target)
 		{
 			foreach (Tween t in tweens.ToArray ())
-				if (!t.nested && t.loops >= 0 && t.Alive)
+				if (t.target == target && !t.nested && t.loops >= 0 && t.Alive)
 					t.Goto (t.delay + t.Duration ());
 			tweens.RemoveAll (t => t.complete);
 		}
