@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-/// <summary>The dashboard's data jobs through DashBoardWSHandler: J9, J10, J13 stats, J14, J16, J18, J20, J21, J23.</summary>
+/// <summary>The dashboard's data jobs through DashBoardWSHandler: opening, team list, match-centre stats, mini score, news, profile, leaderboard, trivia and games.</summary>
 public class DashboardTests
 {
 	static AppSession Menu(AppSession app, string button)

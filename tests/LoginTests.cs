@@ -6,7 +6,7 @@ using System.Text.Json.Nodes;
 using ServerStandIn;
 using Xunit;
 
-/// <summary>The sign-in jobs J1-J8 through the UserLogin scene against the server stand-in.</summary>
+/// <summary>The sign-in jobs through the UserLogin scene against the server stand-in.</summary>
 public class LoginTests
 {
 	const string Asha = "9876500002";

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Navigation, web views, outside links and the remaining widgets: J13 navigation, J17, J19, J24–J27, J29.</summary>
+/// <summary>Navigation, web views, outside links and the remaining widgets: match-centre navigation, social feeds, settings, shop and tickets, menu, back button, sharing.</summary>
 public class NavigationTests
 {
 	const string Back = "send AndroidBackBtnHandler OnBackBtn_Click";

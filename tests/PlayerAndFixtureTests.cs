@@ -2,7 +2,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Fixtures (J15), points tally (J13), wishes (J11), player details (J12) and player cards (J28).</summary>
+/// <summary>Fixtures, points tally, wishes, player details and player cards.</summary>
 public class PlayerAndFixtureTests
 {
 	const string NoInternet = "messageText: \"Slow or No Internet Connection.\"";

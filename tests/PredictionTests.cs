@@ -2,7 +2,7 @@ using System;
 using System.Text.Json.Nodes;
 using Xunit;
 
-/// <summary>J22 toss and match predictions from the Predicta panel, and ClearData (J29).</summary>
+/// <summary>Toss and match predictions from the Predicta panel, and ClearData.</summary>
 public class PredictionTests
 {
 	static AppSession OpenPredicta(AppSession app)
