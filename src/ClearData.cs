@@ -36,8 +36,7 @@ public class ClearData : MonoBehaviour {
 			
 			string jsonData = www.text;
 			IDictionary dict = (IDictionary)MiniJSON.JsonDecode(jsonData);
-			object outResponse = dict["response_string"];
-			Debug.Log(outResponse.ToString());
+			Debug.Log(dict["response_string"].ToString());
 			
 			
 			// Compared as text, so the status may arrive as a JSON string or number.

@@ -228,14 +228,12 @@ public class DashboardController : MonoBehaviour
 
     public void TicketBtn_Click()
     {
-        string link = "http://tickets.exampleteam.example/tickets";
-        Application.OpenURL(link);
+        Application.OpenURL("http://tickets.exampleteam.example/tickets");
     }
 
     public void PredictaBtn_Click()
     {
-        string link="http://predict.exampleteam.example/s/example";
-        Application.OpenURL(link);
+        Application.OpenURL("http://predict.exampleteam.example/s/example");
         // The ad is requested after the external page has been opened, so it may show when the
         // user comes back to the app.
         AdMobController.instance.ShowInterstatialAds();

@@ -112,8 +112,7 @@ public class MatchCentreUIController : MonoBehaviour {
 
 		// Points tally data is fetched each time the panel opens, but the rows are built only once
 		// (see PointsTallyController.SetUI).
-		GetCricketAPI cricketAPI = FindObjectOfType<GetCricketAPI> ();
-		cricketAPI.GetPointsTally (OnPointTallyServerSuccess);
+		FindObjectOfType<GetCricketAPI> ().GetPointsTally (OnPointTallyServerSuccess);
     }
 
     private void OnPointTallyServerSuccess()

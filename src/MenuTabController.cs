@@ -149,7 +149,7 @@ public class MenuTabController : MonoBehaviour {
 	public void ShareApp_Click()
 	{
 		dashUIController.ShowShareAppPanelWithoutTransition();
-		ShareApplication shareApp = new ShareApplication ("Home Eleven", "https://play.google.com/store/apps/details?id=com.example.teamapp");
+		new ShareApplication ("Home Eleven", "https://play.google.com/store/apps/details?id=com.example.teamapp");
 	}
 
 	void ShowShareAppPanel ()

@@ -25,8 +25,7 @@ public class ScoreTabController : MonoBehaviour {
 	void InvokeScoreRefresh()
 	{
 		Debug.LogWarning ("InvokeScoreRefresh");
-		var instance = DashBoardWSHandler.Instance;
-		instance.GetScoreUpdate (new CallBackWithMatcheData(OnGetMiniScoreCard)); 
+		DashBoardWSHandler.Instance.GetScoreUpdate (new CallBackWithMatcheData(OnGetMiniScoreCard)); 
 	}
 
 	internal void OnGetMatchData(MatchEntity _matchEntity)

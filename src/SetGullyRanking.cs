@@ -22,7 +22,7 @@ public class SetGullyRanking : MonoBehaviour {
 	void SetUI()
 	{
 		for (int i = 0; i < DataManager.instance.TrivaRankingList.Count; i++) {
-			GameObject item=Instantiate(itemPrefab) as GameObject;
+			GameObject item=Instantiate(itemPrefab);
 			item.SetActive (true);
 			// worldPositionStays false keeps the prefab's local layout values under the new
 			// parent.

@@ -15,8 +15,7 @@ public class TournamentsController : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		content.SetActive (false);
-		var instance = DashBoardWSHandler.Instance;
-		instance.GetTournamentsStats (new CallBackWithTournamentstats (OnGetDataTournament));
+		DashBoardWSHandler.Instance.GetTournamentsStats (new CallBackWithTournamentstats (OnGetDataTournament));
 	}
 
 	private void OnGetDataTournament(Tournamentstats tournamentstats)

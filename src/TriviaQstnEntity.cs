@@ -32,8 +32,7 @@ public class TriviaQstnEntity
         this.option2 = option2;
         this.answer = answer;
 
-        string[] _optionsArr = new string[]{ option0,option1,option2 };
-        this.optionsArr = _optionsArr;
+        this.optionsArr = new string[]{ option0,option1,option2 };
     }
 
     public TriviaQstnEntity(string id, string question, string option0, string option1, string option2, string option3, string answer)
@@ -46,8 +45,7 @@ public class TriviaQstnEntity
         this.option3 = option3;
         this.answer = answer;
 
-        string[] _optionsArr = new string[] { option0, option1, option2, option3 };
-        this.optionsArr = _optionsArr;
+        this.optionsArr = new string[] { option0, option1, option2, option3 };
     }
 
     /// <summary>
