@@ -71,7 +71,7 @@ public class ConverterScript{
 
 		// These int.Parse calls, and the direct indexers, throw on a missing or non-numeric field,
 		// and this method does not catch the exception.
-		Enums.ORIGIN_TYPE ot = (Enums.ORIGIN_TYPE) int.Parse(node ["origin_type"].ToString());
+		Enums.ORIGIN_TYPE originType = (Enums.ORIGIN_TYPE) int.Parse(node ["origin_type"].ToString());
 		int role_type = int.Parse(node ["role_type"].ToString());
 		int age = int.Parse (node ["age"].ToString ());
 		string nationality = node ["nationality"].ToString ();
@@ -79,12 +79,12 @@ public class ConverterScript{
 		// server sent.
 		if(nationality == "India" && age <= 22)
 		{
-			ot = Enums.ORIGIN_TYPE.BCCI_UNDER_22;
+			originType = Enums.ORIGIN_TYPE.BCCI_UNDER_22;
 		}
 		PlayerEntity pl_entity = new PlayerEntity(node["player_id"].ToString(), node["player_name"].ToString(), node["player_role"].ToString(), 
 		                                          node["nationality"].ToString(), 
 		                                          node["age"].ToString(), battingStats, 
-		                                          bowlingStats, ot, 
+		                                          bowlingStats, originType, 
 		                                          (Enums.ROLE_TYPE)role_type, 
 		                                          node["player_image"].ToString(), isLoadImg);
 	                                          
@@ -101,27 +101,27 @@ public class ConverterScript{
 	/// </summary>
 	public static string PutNewLineAfterSpace(string text, int limit)
 	{
-		string tanwStr = string.Empty;		
+		string result = string.Empty;		
 		int len = 0, currLimit = limit;
-		string[] strings = text.Split(' ');
-		for(int i=0; i < strings.Length; i++)
+		string[] words = text.Split(' ');
+		for(int i=0; i < words.Length; i++)
 		{
-			len += strings[i].Length;
+			len += words[i].Length;
 			if(len > currLimit)
 			{
 				currLimit += limit;
-				tanwStr += strings[i] + "\n";
+				result += words[i] + "\n";
 			}else{
-				tanwStr += strings[i]+" ";
+				result += words[i]+" ";
 			}
 		}
 
-		if(tanwStr == string.Empty)
+		if(result == string.Empty)
 		{
-			tanwStr = text;
+			result = text;
 		}
 		
-		return tanwStr ;
+		return result ;
 	}
 
 	/// <summary>
@@ -130,29 +130,29 @@ public class ConverterScript{
 	/// </summary>
 	public static string TruncateAfterSpace(string text, int limit)
 	{
-		string tanwStr = string.Empty;		
+		string result = string.Empty;		
 		int len = 0, currLimit = limit;
-		string[] strings = text.Split(' ');
-		for(int i=0; i < strings.Length; i++)
+		string[] words = text.Split(' ');
+		for(int i=0; i < words.Length; i++)
 		{
-			len += strings[i].Length;
+			len += words[i].Length;
 			if(len > currLimit)
 			{
 				currLimit += limit;
-				tanwStr += strings[i] + "..";
+				result += words[i] + "..";
 				break;
 			}else{
-				tanwStr += strings[i]+" ";
+				result += words[i]+" ";
 			}
 		}
 		// Split always returns at least one element, so the result is never empty here; this
 		// fallback does not fire.
-		if(tanwStr == string.Empty)
+		if(result == string.Empty)
 		{
-			tanwStr = text;
+			result = text;
 		}
 		
-		return tanwStr ;
+		return result ;
 	}
 
 	/// <summary>
@@ -258,11 +258,10 @@ public class ConverterScript{
 
 	public static long StringToSeconds(string timeStamp)
 	{
-		string[] timeString = timeStamp.Split(':');
+		string[] parts = timeStamp.Split(':');
 		// An "HH:MM:SS" string, e.g. "01:02:03" gives 3723. Fewer than three parts, or a
 		// non-numeric part, throws.
-		long second = int.Parse(timeString[0])*3600 + int.Parse(timeString[1])*60 + int.Parse(timeString[2]);
-		return second;
+		return int.Parse(parts[0])*3600 + int.Parse(parts[1])*60 + int.Parse(parts[2]);
 	}
 
 	public static string TimeFormateHHMMSS(long totalSec)
@@ -347,12 +346,12 @@ public class ConverterScript{
 			{
 				for(int i=0; i < teamList.Count ; i++)
 				{
-					IDictionary teams = DictListToDict(teamList,i);
-					if(teams == null)
+					IDictionary team = DictListToDict(teamList,i);
+					if(team == null)
 					{    
 						Debug.LogError("teams is null:"+ i);
 					}else{
-						mEntity.ScoreTeamList.Add(ParseScoreTeam(teams));
+						mEntity.ScoreTeamList.Add(ParseScoreTeam(team));
 					}
 				}
 			}else
@@ -490,12 +489,12 @@ public class ConverterScript{
 			boEntity.team_score 				= DictToStrValue (dict, "team_score");
 
 			boEntity.BowlerList					= new List<BowlerEntity>();
-			IList batsmanList = DictToDictList(dict,"bowler");
-			if( batsmanList != null)
+			IList bowlerList = DictToDictList(dict,"bowler");
+			if( bowlerList != null)
 			{
-				for(int i=0; i < batsmanList.Count ; i++)
+				for(int i=0; i < bowlerList.Count ; i++)
 				{
-					IDictionary bowler = DictListToDict(batsmanList,i);
+					IDictionary bowler = DictListToDict(bowlerList,i);
 					if(bowler == null)
 					{    
 						Debug.LogError("bowler is null:"+ i);
@@ -576,16 +575,16 @@ public class ConverterScript{
 	/// </summary>
 	public static Tournamentstats ParseTournamentstats(IDictionary root)
 	{
-		Tournamentstats glStatEntity = new Tournamentstats();
+		Tournamentstats tournamentStats = new Tournamentstats();
 		try{
 			IDictionary bat = DictToDict (root, "batting");
-			IList bat_dict = DictToDictList(bat,"mostRuns");
-			glStatEntity.mostRunsList		= new List<PlayerStats>();
-			if(bat_dict != null)
+			IList mostRuns = DictToDictList(bat,"mostRuns");
+			tournamentStats.mostRunsList		= new List<PlayerStats>();
+			if(mostRuns != null)
 			{
-				for(int i =0;i<bat_dict.Count;i++)
+				for(int i =0;i<mostRuns.Count;i++)
 				{
-							IDictionary batsman = DictListToDict(bat_dict,i);
+							IDictionary batsman = DictListToDict(mostRuns,i);
 							
 						
 							if(batsman == null)
@@ -596,42 +595,42 @@ public class ConverterScript{
 							entity.name = DictToStrValue(batsman,"playerName");
 							entity.count = DictToStrValue(batsman,"runs");
 							entity.teamName = DictToStrValue(batsman,"teamShort");
-							glStatEntity.mostRunsList.Add(entity);
+							tournamentStats.mostRunsList.Add(entity);
 					
 				}
 			}
-			glStatEntity.maxFours 		= new PlayerStats();
-			glStatEntity.maxFours.name 	= DictToStrValue(DictToDict(bat,"maxFours"),"fullName");
-			glStatEntity.maxFours.count = DictToStrValue(DictToDict(bat,"maxFours"),"value");
-			glStatEntity.maxSixes		= new PlayerStats();
-			glStatEntity.maxSixes.name 	= DictToStrValue(DictToDict(bat,"maxSixes"),"fullName");
-			glStatEntity.maxSixes.count = DictToStrValue(DictToDict(bat,"maxSixes"),"value");			
+			tournamentStats.maxFours 		= new PlayerStats();
+			tournamentStats.maxFours.name 	= DictToStrValue(DictToDict(bat,"maxFours"),"fullName");
+			tournamentStats.maxFours.count = DictToStrValue(DictToDict(bat,"maxFours"),"value");
+			tournamentStats.maxSixes		= new PlayerStats();
+			tournamentStats.maxSixes.name 	= DictToStrValue(DictToDict(bat,"maxSixes"),"fullName");
+			tournamentStats.maxSixes.count = DictToStrValue(DictToDict(bat,"maxSixes"),"value");			
 
 
 			IDictionary bowl = DictToDict (root, "bowling");
-			IList bowl_dict = DictToDictList(bowl,"mostWickets");
-			glStatEntity.mostWicketsList		= new List<PlayerStats>();
-			if(bowl_dict != null)
+			IList mostWickets = DictToDictList(bowl,"mostWickets");
+			tournamentStats.mostWicketsList		= new List<PlayerStats>();
+			if(mostWickets != null)
 			{
-				for(int i =0;i<bowl_dict.Count;i++)
+				for(int i =0;i<mostWickets.Count;i++)
 				{
-					IDictionary wickets = DictListToDict(bowl_dict,i);
-					if(wickets == null)
+					IDictionary bowler = DictListToDict(mostWickets,i);
+					if(bowler == null)
 					{
 						continue;
 					}
 					PlayerStats entity = new PlayerStats();
-					entity.name = DictToStrValue(wickets,"playerName");
-					entity.count = DictToStrValue(wickets,"wickets");
-					entity.teamName = DictToStrValue(wickets,"teamShort");
-					glStatEntity.mostWicketsList.Add(entity);
+					entity.name = DictToStrValue(bowler,"playerName");
+					entity.count = DictToStrValue(bowler,"wickets");
+					entity.teamName = DictToStrValue(bowler,"teamShort");
+					tournamentStats.mostWicketsList.Add(entity);
 					
 				}
 			}
 		}catch(System.Exception ex){
 			Debug.LogError( "ParseGLStats parsing error." );
 		}
-		return glStatEntity;
+		return tournamentStats;
 	}
 
 	/// <summary>
@@ -657,12 +656,12 @@ public class ConverterScript{
 			{
 				for(int i=0; i < teamList.Count ; i++)
 				{
-					IDictionary teams = DictListToDict(teamList,i);
-					if(teams == null)
+					IDictionary team = DictListToDict(teamList,i);
+					if(team == null)
 					{    
 						Debug.LogError("teams is null:"+ i);
 					}else{
-						mEntity.ScoreTeamList.Add(ParseScoreTeam(teams));
+						mEntity.ScoreTeamList.Add(ParseScoreTeam(team));
 					}
 				}
 			}else
@@ -715,13 +714,13 @@ public class ConverterScript{
 	/// <summary>
 	/// Returns the first team whose id matches exactly, or an empty string if none does.
 	/// </summary>
-	public static string GetTeamShortName (List<ScoreTeamEntity> sTEntity, string teamId)
+	public static string GetTeamShortName (List<ScoreTeamEntity> teams, string teamId)
 	{
-		for (int i = 0; i < sTEntity.Count; i++) 
+		for (int i = 0; i < teams.Count; i++) 
 		{
-			if(teamId == sTEntity[i].id)
+			if(teamId == teams[i].id)
 			{
-				return sTEntity[i].short_name;
+				return teams[i].short_name;
 			}
 		}
 
