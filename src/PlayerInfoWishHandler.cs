@@ -39,15 +39,15 @@ public class PlayerInfoWishHandler : MonoBehaviour {
             return;
         }
 
-        string _str = "Wish";
+        string wishWord = "Wish";
         // The count string is parsed with int.Parse, which throws on non-numeric text. Counts of 0
         // and 1 read "Wish", and 2 or more read "Wishes", e.g. "3 Wishes".
         if (int.Parse (WishHitDataFetch.Instance.getPlayerWishCounts (playerInfo.PlayerId)) > 1)
         {
-            _str = "Wishes";
+            wishWord = "Wishes";
         }
 
-        wishCountText.text = WishHitDataFetch.Instance.getPlayerWishCounts (playerInfo.PlayerId) + " " + _str;
+        wishCountText.text = WishHitDataFetch.Instance.getPlayerWishCounts (playerInfo.PlayerId) + " " + wishWord;
     }
 
     public void HrtBtn_Click()

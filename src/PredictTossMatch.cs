@@ -131,9 +131,9 @@ public class PredictTossMatch : MonoBehaviour
     /// Clears after invoking so each request answers its listeners once; it expects serviceCallBack
     /// to be non-null.
     /// </summary>
-    internal void CallBackHandler(bool success, string ErrorMsg)
+    internal void CallBackHandler(bool success, string message)
     {
-        serviceCallBack(success, ErrorMsg);
+        serviceCallBack(success, message);
         serviceCallBack = null;
     }
 

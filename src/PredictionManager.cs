@@ -157,12 +157,12 @@ public class PredictionManager : MonoBehaviour
     /// </summary>
     string parseMsg(string msg)
     {
-        string parseMsg = string.Empty;
+        string formattedMsg = string.Empty;
         if (msg.Contains(":"))
         {
-            parseMsg = msg.Split(':')[0].Trim() + "\n\n" + msg.Split(':')[1].Trim();
+            formattedMsg = msg.Split(':')[0].Trim() + "\n\n" + msg.Split(':')[1].Trim();
         }
-        return parseMsg;
+        return formattedMsg;
     }
     #endregion
 
@@ -250,15 +250,15 @@ public class PredictionManager : MonoBehaviour
     /// On success the second argument holds the server's message, not an error. Hiding the content
     /// prevents a second pick, while on failure the toggles stay so the user can retry.
     /// </summary>
-    void GetTossCallBack(bool IsSuccessFull, string Error)
+    void GetTossCallBack(bool IsSuccessFull, string message)
     {
         Debug.Log("Hit");
         LoaderManager.HideLoader();
         if (IsSuccessFull)
         {
-            Debug.Log("Succesfully Predicted : Team " + Error);
+            Debug.Log("Succesfully Predicted : Team " + message);
             GameManager.instance.GameObjectVisibility(false, tossContent);
-            tossMsg.text = parseMsg(Error);
+            tossMsg.text = parseMsg(message);
         }
         else
         {
@@ -266,15 +266,15 @@ public class PredictionManager : MonoBehaviour
         }
     }
 
-    void GetMatchCallBack(bool IsSuccessFull, string Error)
+    void GetMatchCallBack(bool IsSuccessFull, string message)
     {
         Debug.Log("Hit");
         LoaderManager.HideLoader();
         if (IsSuccessFull)
         {
-            Debug.Log("Succesfully Predicted : Team " + Error);
+            Debug.Log("Succesfully Predicted : Team " + message);
             GameManager.instance.GameObjectVisibility(false, matchContent);
-            matchMsg.text = parseMsg(Error);
+            matchMsg.text = parseMsg(message);
         }
         else
         {

@@ -236,8 +236,8 @@ public class WishHitDataFetch : MonoBehaviour {
     /// Callers must attach a callback to serviceCallBack first. Clearing it means the next request
     /// starts with no callbacks attached.
     /// </summary>
-    internal void CallBackHandler(bool success, string ErrorMsg) {
-        this.serviceCallBack(success, ErrorMsg);
+    internal void CallBackHandler(bool success, string message) {
+        this.serviceCallBack(success, message);
         this.serviceCallBack = null;
     }
 }

@@ -79,13 +79,13 @@ public class WishListSelectedPlayerHandler : MonoBehaviour {
             this.WishText.Text = "0 Wish";
             return;
         }
-        string temp = "Wish";
+        string wishWord = "Wish";
         // Plural depends on the cached count: 0 gives "0 Wish", 1 gives "1 Wish", 5 gives "5
         // Wishes".
         if (int.Parse(WishHitDataFetch.Instance.getPlayerWishCounts(playerInfo.PlayerId)) > 1) {
-            temp = "Wishes";
+            wishWord = "Wishes";
         }
-        this.WishText.Text = WishHitDataFetch.Instance.getPlayerWishCounts(playerInfo.PlayerId) + " " + temp;
+        this.WishText.Text = WishHitDataFetch.Instance.getPlayerWishCounts(playerInfo.PlayerId) + " " + wishWord;
         if (IsClicked) {
             HrtOn.SetActive(true);
             HrtOff.SetActive(false);
@@ -115,8 +115,8 @@ public class WishListSelectedPlayerHandler : MonoBehaviour {
         }
     }
 
-    private void OnSuccess(string Msg) {
-        Debug.LogError("OnSuccess " + Msg);
+    private void OnSuccess(string wishCount) {
+        Debug.LogError("OnSuccess " + wishCount);
         HrtOn.SetActive(true);
         HrtOff.SetActive(false);
         HrtOff.GetComponent<BoxCollider>().enabled = false;

@@ -29,11 +29,11 @@ public class WishTeamSelectedhandler : MonoBehaviour {
             this.wishCountText.Text = "0 Wish";
             return;
         }
-        string temp = "Wish";
+        string wishWord = "Wish";
         if (int.Parse(WishHitDataFetch.Instance.getTeamWishCount()) > 1) {
-            temp = "Wishes";
+            wishWord = "Wishes";
         }
-        this.wishCountText.Text = WishHitDataFetch.Instance.getTeamWishCount() + " " + temp;
+        this.wishCountText.Text = WishHitDataFetch.Instance.getTeamWishCount() + " " + wishWord;
     }
 
     public void PlayerBtn_Click() {
@@ -58,8 +58,8 @@ public class WishTeamSelectedhandler : MonoBehaviour {
     /// By the time this runs, putTeamHit has already cached the new count, so the refreshed text
     /// shows it.
     /// </summary>
-    private void OnSuccess(string Msg) {
-        Debug.LogError("OnSuccess " + Msg);
+    private void OnSuccess(string wishCount) {
+        Debug.LogError("OnSuccess " + wishCount);
         HrtOn.SetActive(true);
         HrtOff.SetActive(false);
         IsClicked = true;

@@ -52,13 +52,13 @@ public class WishTeamTabHandler : MonoBehaviour {
             this.wishCountText.text = "0 Wish";
             return;
         }
-        string temp = "Wish";
+        string wishWord = "Wish";
         // Needs a team count already cached, since getTeamWishCount is null until a team request
         // succeeds.
         if (int.Parse(WishHitDataFetch.Instance.getTeamWishCount()) > 1) {
-            temp = "Wishes";
+            wishWord = "Wishes";
         }
-        this.wishCountText.text = WishHitDataFetch.Instance.getTeamWishCount() + " " + temp;
+        this.wishCountText.text = WishHitDataFetch.Instance.getTeamWishCount() + " " + wishWord;
     }
 
     public void PlayerBtn_Click() {
@@ -79,8 +79,8 @@ public class WishTeamTabHandler : MonoBehaviour {
         }
     }
 
-    private void OnSuccess(string Msg) {
-        Debug.LogError("OnSuccess " + Msg);
+    private void OnSuccess(string wishCount) {
+        Debug.LogError("OnSuccess " + wishCount);
         this.img.sprite = this.active;
         IsClicked = true;
         this.SetWishCounterText();
