@@ -19,8 +19,8 @@ public class PTTabHandler : MonoBehaviour {
         netRR.text = _ptEntity.netRR;
         pts.text = _ptEntity.pts;
 
-        Sprite flag = SetImg(_ptEntity.id);
-        // A team id not listed in SetImg hides the flag instead of showing an empty image.
+        Sprite flag = GetFlagSprite(_ptEntity.id);
+        // A team id not listed in GetFlagSprite hides the flag instead of showing an empty image.
         if (flag == null)
         {
             img.gameObject.SetActive(false);
@@ -38,7 +38,7 @@ public class PTTabHandler : MonoBehaviour {
     /// Maps a team id to its flag slot in IconLoader.pTFlags. The order of the cases has to match
     /// the order of that array. Unknown ids return null.
     /// </summary>
-    private Sprite SetImg(string _id)
+    private Sprite GetFlagSprite(string _id)
     {
         switch (_id)
         {

@@ -173,22 +173,22 @@ public class PlayerUIController : MonoBehaviour {
     }
 
     //This initially active specific pic and text childs for first 5
-    internal void InitiallyDeactivePrefabChilds(Transform curPlyList, int childCount)
+    internal void InitiallyDeactivePrefabChilds(Transform parent, int childCount)
     {
 
-        for (int i = 0; i < curPlyList.childCount; i++)
+        for (int i = 0; i < parent.childCount; i++)
         {
             for (int j = 0; j < childCount; j++)
             {
-                curPlyList.GetChild(i).transform.GetChild(j).gameObject.SetActive(false);
+                parent.GetChild(i).transform.GetChild(j).gameObject.SetActive(false);
             }
         }
 
-        for (int w = 0; w < minThreshold && w < curPlyList.childCount; w++)
+        for (int w = 0; w < minThreshold && w < parent.childCount; w++)
         {
             for (int j = 0; j < childCount; j++)
             {
-                curPlyList.GetChild(w).transform.GetChild(j).gameObject.SetActive(true);
+                parent.GetChild(w).transform.GetChild(j).gameObject.SetActive(true);
             }
         }
     }
@@ -204,26 +204,26 @@ public class PlayerUIController : MonoBehaviour {
 		// homeTypeSelection.Length, so each tab gets its label.
 		for(int i = 0; i != _count; i++) {
             //Creates desired number of instances of the prefab
-			GameObject ob = (GameObject)Instantiate(_itemPrefab);
-			ob.SetActive(true);
+			GameObject tab = Instantiate(_itemPrefab);
+			tab.SetActive(true);
             //Set Parent to HOME childs
-            ob.transform.SetParent(homePanelHor_LayoutParent.transform, false);
+            tab.transform.SetParent(homePanelHor_LayoutParent.transform, false);
             // The index given to each tab must match its position in homeTypeSelection and
             // selectedPlayerbtns. SetItemsOnHomeTypeSelClick relies on that order.
-            ob.GetComponent<HorizontalTabHandler>().SetHomeContentIndex(i, this);
-            selectedPlayerbtns.Add(ob.GetComponent<Button>());
-            ob.GetComponent<Text>().text = homeTypeSelection[i];
+            tab.GetComponent<HorizontalTabHandler>().SetHomeContentIndex(i, this);
+            selectedPlayerbtns.Add(tab.GetComponent<Button>());
+            tab.GetComponent<Text>().text = homeTypeSelection[i];
 		}
         // Home (index 0) starts selected.
         SetBtnStateActive(0, this.selectedPlayerbtns);
-        StartCoroutine(SetContestHighlighter());
+        StartCoroutine(WidenFirstTabHighlighter());
     }
 
     /// <summary>
     /// Waits briefly before widening the first tab's highlighter to 166 units, presumably so the
     /// layout pass does not override the width.
     /// </summary>
-    IEnumerator SetContestHighlighter()
+    IEnumerator WidenFirstTabHighlighter()
     {
         yield return new WaitForSeconds(0.05f);
         var rect = selectedPlayerbtns[0].transform.GetChild(0).GetComponent<RectTransform>();
@@ -243,13 +243,13 @@ public class PlayerUIController : MonoBehaviour {
         WishTeamTabHandler.instance.ClearWLSPlyHndrl();
         for (int i = 0; i < DataManager.instance.RajkotPlayers.Count; i++)
         {
-            GameObject ob = scrollList.CreateItem(itemPrefab.gameObject).gameObject;
-            WishListSelectedPlayerHandler wLSPlyHndlr = ob.GetComponent<WishListSelectedPlayerHandler>();
+            GameObject listItem = scrollList.CreateItem(itemPrefab.gameObject).gameObject;
+            WishListSelectedPlayerHandler wLSPlyHndlr = listItem.GetComponent<WishListSelectedPlayerHandler>();
             // The list position i is passed along, so handlers follow the order of DataManager's
             // list.
             wLSPlyHndlr.SetPlayerEntity(DataManager.instance.RajkotPlayers[i], this, i);
             WishTeamTabHandler.instance.wLSPlyHndrl.Add(wLSPlyHndlr);
-            GameObject card = (GameObject)Instantiate(_itemPrefab);
+            GameObject card = Instantiate(_itemPrefab);
             card.name = DataManager.instance.RajkotPlayers[i].PlayerName;
             card.transform.SetParent(homePanelVert_LayourParent.transform, false);
             card.GetComponent<SelectedPlayerTabHandler>().SetPlayerEntity(DataManager.instance.RajkotPlayers[i], this);

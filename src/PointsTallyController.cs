@@ -27,9 +27,9 @@ public class PointsTallyController : MonoBehaviour {
     {
         for (int i = 0; i < DataManager.instance.PointTallyList.Count; i++)
         {
-            GameObject obj = (GameObject)Instantiate(pTPrefab);
-            obj.transform.SetParent(pTLayoutParent.transform, false);
-            obj.GetComponent<PTTabHandler>().SetUI(DataManager.instance.PointTallyList[i]);
+            GameObject row = Instantiate(pTPrefab);
+            row.transform.SetParent(pTLayoutParent.transform, false);
+            row.GetComponent<PTTabHandler>().SetUI(DataManager.instance.PointTallyList[i]);
         }
 		isCreated = true;
 		loader.SetActive (false);

@@ -22,8 +22,7 @@ public class ScoreCardController : MonoBehaviour
 	{
 		if (!isCreated) 
 		{
-			var instance = DashBoardWSHandler.Instance;
-			instance.GetScoreCard (new CallBack(OnGetScoreCardResponse)); 
+			DashBoardWSHandler.Instance.GetScoreCard (new CallBack(OnGetScoreCardResponse)); 
 		}
 	}
 
@@ -39,9 +38,9 @@ public class ScoreCardController : MonoBehaviour
 	{
         for (int index = 0; index < Matches.Count; index++) 
 		{
-            GameObject obj = (GameObject)Instantiate(prefab);
-			obj.transform.SetParent(layout.transform,false);
-			obj.GetComponent<ScoreCardHandler>().SetScore(Matches[index]);
+            GameObject row = Instantiate(prefab);
+			row.transform.SetParent(layout.transform,false);
+			row.GetComponent<ScoreCardHandler>().SetScore(Matches[index]);
 		}
 		isCreated = true;
 		loader.SetActive (false);

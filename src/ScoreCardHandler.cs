@@ -44,7 +44,7 @@ public class ScoreCardHandler : MonoBehaviour {
             team1Score.text = scoreCard.score;
             team1overs.text = scoreCard.overs;
             team1wickets.text = scoreCard.wickets;
-            team1icon.sprite = SetImg(scoreCard.bat_team_id);
+            team1icon.sprite = GetFlagSprite(scoreCard.bat_team_id);
         }
         else
         {
@@ -64,7 +64,7 @@ public class ScoreCardHandler : MonoBehaviour {
             team2Score.text = scoreCard.score;
             team2overs.text = scoreCard.overs;
             team2wickets.text = scoreCard.wickets;
-            team2icon.sprite = SetImg(scoreCard.bat_team_id);
+            team2icon.sprite = GetFlagSprite(scoreCard.bat_team_id);
         }
         else
         {
@@ -76,7 +76,7 @@ public class ScoreCardHandler : MonoBehaviour {
     /// Same id-to-flag table as PTTabHandler. Both copies have to be changed together. An unknown
     /// id sets the sprite to null.
     /// </summary>
-    private Sprite SetImg(string _id)
+    private Sprite GetFlagSprite(string _id)
     {
         switch (_id)
         {
