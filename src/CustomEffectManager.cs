@@ -170,49 +170,49 @@ public class CustomTransition : MonoBehaviour
 	/// Both endpoints are read again on every call, so a moving target transform is followed each
 	/// time.
 	/// </summary>
-	void Move (TransformEntity _t, TweenCallback callBack = null)
+	void Move (TransformEntity entity, TweenCallback callBack = null)
 	{
-		if (_t.useTransformInTo)
-			_t.to = _t.toTransform.position;
+		if (entity.useTransformInTo)
+			entity.to = entity.toTransform.position;
 
-		if (_t.useTransformInFrom)
-			_t.from = _t.fromTransform.position;
+		if (entity.useTransformInFrom)
+			entity.from = entity.fromTransform.position;
 
 		// Snaps to from first, so the tween always starts there whatever the current position.
-		transform.position = _t.from;
-		transform.DOMove (_t.to, _t.duration).SetEase (_t.easeType).SetDelay (_t.delay).OnComplete (callBack);
+		transform.position = entity.from;
+		transform.DOMove (entity.to, entity.duration).SetEase (entity.easeType).SetDelay (entity.delay).OnComplete (callBack);
 
 	}
 
 
-	void Scale (TransformEntity _t, TweenCallback callBack = null)
+	void Scale (TransformEntity entity, TweenCallback callBack = null)
 	{
-		if (_t.useTransformInTo)
+		if (entity.useTransformInTo)
 		{
-			_t.to = _t.toTransform.localScale;
+			entity.to = entity.toTransform.localScale;
 		}
-		if (_t.useTransformInFrom)
+		if (entity.useTransformInFrom)
 		{
-			_t.from = _t.fromTransform.localScale;
+			entity.from = entity.fromTransform.localScale;
 		}
-		transform.localScale = _t.from;
-		transform.DOScale (_t.to, _t.duration).SetEase (_t.easeType).SetDelay (_t.delay).OnComplete (callBack); 
+		transform.localScale = entity.from;
+		transform.DOScale (entity.to, entity.duration).SetEase (entity.easeType).SetDelay (entity.delay).OnComplete (callBack); 
 	}
 
 	/// <summary>
 	/// Sets the final rotation straight away with no tween, and the callback is never invoked.
 	/// </summary>
-	void Rotate (TransformEntity _t, TweenCallback callBack = null)
+	void Rotate (TransformEntity entity, TweenCallback callBack = null)
 	{
-		if (_t.useTransformInTo)
+		if (entity.useTransformInTo)
 		{
-			_t.to = _t.toTransform.localEulerAngles;
+			entity.to = entity.toTransform.localEulerAngles;
 		}
-		if (_t.useTransformInFrom)
+		if (entity.useTransformInFrom)
 		{
-			_t.from = _t.fromTransform.localEulerAngles;
+			entity.from = entity.fromTransform.localEulerAngles;
 		}
-		transform.localRotation = Quaternion.Euler (_t.to);
+		transform.localRotation = Quaternion.Euler (entity.to);
 		Debug.LogWarning ("Its not working properly");
 	}
 
@@ -220,10 +220,10 @@ public class CustomTransition : MonoBehaviour
 	/// Each branch returns early without calling the callback when the component is missing, so
 	/// callers waiting on it are not notified.
 	/// </summary>
-	void ChangeColor (ColorTransitionEntity _t, TweenCallback callBack = null)
+	void ChangeColor (ColorTransitionEntity colorEntity, TweenCallback callBack = null)
 	{
 		Debug.Log ("Showing image: "+gameObject.name);
-		if (_t.imageType == CustomEffectManager.ImageType.Image) {
+		if (colorEntity.imageType == CustomEffectManager.ImageType.Image) {
 			if (GetComponent <UnityEngine.UI.Image>() == null) {
 				Debug.LogError ("Image component not assigned on " + gameObject.name);
 				return;
@@ -231,23 +231,23 @@ public class CustomTransition : MonoBehaviour
 
 			Debug.Log ("Showing image: " + gameObject.name);
 
-			GetComponent<UnityEngine.UI.Image> ().color = _t.startColor;
-			GetComponent<UnityEngine.UI.Image> ().DOColor (_t.targetColor, _t.duration).SetDelay (_t.delay).OnComplete (callBack);
-		} else if (_t.imageType == CustomEffectManager.ImageType.Sprite_Renderer) {
+			GetComponent<UnityEngine.UI.Image> ().color = colorEntity.startColor;
+			GetComponent<UnityEngine.UI.Image> ().DOColor (colorEntity.targetColor, colorEntity.duration).SetDelay (colorEntity.delay).OnComplete (callBack);
+		} else if (colorEntity.imageType == CustomEffectManager.ImageType.Sprite_Renderer) {
 			if (GetComponent <SpriteRenderer>() == null) {
 				Debug.LogError ("Sprite Renderer not assigned on " + gameObject.name);
 				return;
 			}
-			GetComponent<SpriteRenderer> ().color = _t.startColor;
-			GetComponent<SpriteRenderer> ().DOColor (_t.targetColor, _t.duration).SetDelay (_t.delay).OnComplete (callBack);
-		} else if (_t.imageType == CustomEffectManager.ImageType.Material_Based) {
+			GetComponent<SpriteRenderer> ().color = colorEntity.startColor;
+			GetComponent<SpriteRenderer> ().DOColor (colorEntity.targetColor, colorEntity.duration).SetDelay (colorEntity.delay).OnComplete (callBack);
+		} else if (colorEntity.imageType == CustomEffectManager.ImageType.Material_Based) {
 			// Renderer.material makes a per-object material instance when read.
 			if (GetComponent <Renderer>().material == null) {
 				Debug.LogError ("Material not assigned on " + gameObject.name);
 				return;
 			}
-			GetComponent<Renderer> ().material.color = _t.startColor;
-			GetComponent<Renderer> ().material.DOColor (_t.targetColor, _t.duration).SetDelay (_t.delay).OnComplete (callBack);
+			GetComponent<Renderer> ().material.color = colorEntity.startColor;
+			GetComponent<Renderer> ().material.DOColor (colorEntity.targetColor, colorEntity.duration).SetDelay (colorEntity.delay).OnComplete (callBack);
 		}
 
 	}

@@ -586,7 +586,7 @@ public class DashboardUIController : MonoBehaviour, IErrorMsgNLoader {
         messageText.text = string.Empty;
         GameManager.instance.GameObjectVisibility( false, messagePopup );
     }
-    #region IMSGLoader implementation
+    #region IErrorMsgNLoader implementation
     /// <summary>
     /// Each show blocks input and each hide unblocks it, so every ShowLoader needs a matching
     /// HideLoader or the dashboard stays blocked.

@@ -185,15 +185,15 @@ public class DataManager : MonoBehaviour
 
     public void AddItemInTeamList(TeamEntity teamInfo)
     {
-        bool PlayerIdFound = false;
+        bool teamIdFound = false;
         for (int i = 0; i < teamList.Count; i++)
         {
             if (teamList[i].TeamId == teamInfo.TeamId)
             {
-                PlayerIdFound = true;
+                teamIdFound = true;
             }
         }
-        if (!PlayerIdFound)
+        if (!teamIdFound)
         {
             teamList.Add(teamInfo);
         }
@@ -297,9 +297,9 @@ public class DataManager : MonoBehaviour
         pointTallyList.Clear();
     }
 
-    public void AddItemIntoPointTallyList(PointsTallyEntity viewNewsObj)
+    public void AddItemIntoPointTallyList(PointsTallyEntity pointsTallyObj)
     {
-        pointTallyList.Add(viewNewsObj);
+        pointTallyList.Add(pointsTallyObj);
     }
     #endregion
 

@@ -14,10 +14,10 @@ public class GLStatsController : MonoBehaviour
     void Start ()
     {
         content.SetActive (false);
-        DashBoardWSHandler.Instance.GetTeamStats (GetValues);
+        DashBoardWSHandler.Instance.GetTeamStats (OnGetTeamStats);
     }
 
-    void GetValues (GLStats gLStats)
+    void OnGetTeamStats (GLStats gLStats)
     {
         teamHandler.SetValues (gLStats);
         playerTabHandler.SetValues (gLStats);

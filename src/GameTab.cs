@@ -36,11 +36,11 @@ public class GameTab : MonoBehaviour
 
         // Called even when the texture is already set; if the image is loaded, this only assigns
         // it a second time.
-        LoadPlayerImage();
+        LoadGameImage();
 
     }
 
-    void LoadPlayerImage()
+    void LoadGameImage()
     {
         isLoadingImg = true;
         if (!entity.IsImgLoaded)

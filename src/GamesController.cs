@@ -13,7 +13,7 @@ public class GamesController : MonoBehaviour
     public GameObject loader;
     public List<GameObject> gameTabs = new List<GameObject>();
 
-    GameObject mGO;
+    GameObject tabGO;
 
     bool isContentCreated = false;
     // Use this for initialization
@@ -46,14 +46,14 @@ public class GamesController : MonoBehaviour
         }
         else
         {
-            foreach (GameEntity temp in DataManager.instance.GameList)
+            foreach (GameEntity game in DataManager.instance.GameList)
             {
                 // Clones the template tab; SetParent with false keeps the prefab's layout values
                 // instead of its world position.
-                mGO = Instantiate(gameTab.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
-                mGO.transform.SetParent(container.transform, false);
-                mGO.GetComponent<GameTab>().Init(temp);
-                gameTabs.Add(mGO);
+                tabGO = Instantiate(gameTab.gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+                tabGO.transform.SetParent(container.transform, false);
+                tabGO.GetComponent<GameTab>().Init(game);
+                gameTabs.Add(tabGO);
             }
             isContentCreated = true;
         }
@@ -63,9 +63,9 @@ public class GamesController : MonoBehaviour
 
     void ClearGameTab()
     {
-        foreach (GameObject temp in gameTabs)
+        foreach (GameObject tab in gameTabs)
         {
-            Destroy(temp.gameObject);
+            Destroy(tab.gameObject);
         }
         gameTabs.Clear();
     }

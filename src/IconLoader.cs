@@ -29,14 +29,14 @@ public class IconLoader : MonoBehaviour
 
     }
 
-    internal Sprite GetFlag(string countyName)
+    internal Sprite GetFlag(string countryName)
     {
 
         int flagIndexId = 0;
 
         for (int i = 0; i < flags.Length; i++)
         {
-            if (countyName.Trim().Replace(" ", string.Empty).ToUpper().Contains(((Enums.FLAGS)i).ToString().Trim().ToUpper()))
+            if (countryName.Trim().Replace(" ", string.Empty).ToUpper().Contains(((Enums.FLAGS)i).ToString().Trim().ToUpper()))
             {
                 flagIndexId = i;
             }

@@ -42,22 +42,22 @@ public class ImageTransition : MonoBehaviour
 	/// Fades the image out, swaps the sprite while it is invisible, then fades it back in. Each
 	/// fade takes time/6, so with time 12 the swap takes about 4 seconds.
 	/// </summary>
-	IEnumerator FadeSprite(Sprite _sprite1, Sprite _sprite2) 
+	IEnumerator FadeSprite(Sprite fromSprite, Sprite toSprite) 
 	{
-		yield return StartCoroutine (ChangeSpriteCo (time/6, 0f, _sprite1));
-		containter.sprite = _sprite2;
-		yield return StartCoroutine (ChangeSpriteCo (time/6, 1f, _sprite2));
+		yield return StartCoroutine (ChangeSpriteCo (time/6, 0f, fromSprite));
+		containter.sprite = toSprite;
+		yield return StartCoroutine (ChangeSpriteCo (time/6, 1f, toSprite));
 	}
 
-	IEnumerator ChangeSpriteCo(float time, float value, Sprite sprite)
+	IEnumerator ChangeSpriteCo(float duration, float targetAlpha, Sprite sprite)
 	{
 		float t = 0;
 		// Each step lerps from the current alpha, so the fade speeds up towards its target, and it
 		// ends once t passes 1.
 		while(t <= 1) 
 		{
-			t += Time.deltaTime/time;
-			containter.color 	= new Color(containter.color.r, containter.color.g, containter.color.b, Mathf.Lerp(containter.color.a, value, Mathf.SmoothStep(0f, 1f, t)));
+			t += Time.deltaTime/duration;
+			containter.color 	= new Color(containter.color.r, containter.color.g, containter.color.b, Mathf.Lerp(containter.color.a, targetAlpha, Mathf.SmoothStep(0f, 1f, t)));
 			yield return new WaitForSeconds (0.01f);
 		}
 	}

@@ -263,14 +263,14 @@ public class LoginWSHandler : MonoBehaviour
                     // Only the first userData entry is read. An empty list throws and is reported
                     // as a server error.
                     IList userData = (IList) root ["userData"];
-                    IDictionary obj = (IDictionary) userData [0];
-                    string id = obj.DictToStrValue ("id");
-                    string name = obj.DictToStrValue ("users_name");
-                    string userEmail = obj.DictToStrValue ("email_id");
-                    string location = obj.DictToStrValue ("location");
-                    string phone = obj.DictToStrValue ("mobile_no");
-                    string countryCode = obj.DictToStrValue ("country_code");
-                    string usertoken = obj.DictToStrValue ("user_access_token");
+                    IDictionary user = (IDictionary) userData [0];
+                    string id = user.DictToStrValue ("id");
+                    string name = user.DictToStrValue ("users_name");
+                    string userEmail = user.DictToStrValue ("email_id");
+                    string location = user.DictToStrValue ("location");
+                    string phone = user.DictToStrValue ("mobile_no");
+                    string countryCode = user.DictToStrValue ("country_code");
+                    string usertoken = user.DictToStrValue ("user_access_token");
 
                     LoginManager.instance.userId = id;
                     LoginManager.instance.userName = name;

@@ -27,17 +27,17 @@ public class MCNavTabHandler : MonoBehaviour
         }
     }
 
-    private void SetEnable (Button obj)
+    private void SetEnable (Button button)
     {
-        Image img = obj.transform.GetChild (0).GetComponent<Image> ();
-        Text txt = obj.transform.GetChild (1).GetComponent<Text> ();
+        Image img = button.transform.GetChild (0).GetComponent<Image> ();
+        Text txt = button.transform.GetChild (1).GetComponent<Text> ();
         txt.color = Color.white;
         img.gameObject.SetActive (true);
     }
-    private void SetDisable (Button obj)
+    private void SetDisable (Button button)
     {
-        Image img = obj.transform.GetChild (0).GetComponent<Image> ();
-        Text txt = obj.transform.GetChild (1).GetComponent<Text> ();
+        Image img = button.transform.GetChild (0).GetComponent<Image> ();
+        Text txt = button.transform.GetChild (1).GetComponent<Text> ();
         // The inactive label colour is given as 0–255 byte values scaled into Unity's 0–1 range,
         // for example 75/255 ≈ 0.294.
         txt.color = new Color (75.0f/255.0f, 35.0f / 255.0f, 8.0f / 255.0f, 1.0f);

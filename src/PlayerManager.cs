@@ -55,13 +55,13 @@ public class PlayerManager : MonoBehaviour {
             // result is sorted by name. For example, "raj" matches both "Rajan" and "Suraj".
             var sortRes = playersList.Where(element => element.PlayerName.IndexOf(searchValue, StringComparison.InvariantCultureIgnoreCase) >= 0).OrderBy(element => element.PlayerName);
 
-            List<PlayerEntity> plEntity = new List<PlayerEntity>();
-            foreach (var c in sortRes)
+            List<PlayerEntity> filteredPlayers = new List<PlayerEntity>();
+            foreach (var player in sortRes)
             {
-                plEntity.Add(c);
+                filteredPlayers.Add(player);
             }
 
-            return plEntity;
+            return filteredPlayers;
         } else {
             return null;
         }

@@ -33,9 +33,9 @@ public class SetPlayerImage : MonoBehaviour
             // clears both fields.
             if (_pDStats.playerName.Contains(" "))
             {
-                string[] s = _pDStats.playerName.Split(' ');
-                playerFirstName.text = s[0];
-                playerLastName.text = s[1];
+                string[] nameParts = _pDStats.playerName.Split(' ');
+                playerFirstName.text = nameParts[0];
+                playerLastName.text = nameParts[1];
             }
             else
             {

@@ -23,37 +23,37 @@ public class ShowPointsTally : MonoBehaviour
 
     Texture GetTeamImage(string teamName)
     {
-        Texture t = null;
+        Texture logo = null;
 
         // The teams array must be ordered to match these keys; unmatched or null names leave the
         // logo null.
         switch (teamName)
         {
             case "srh":
-                t = teams[0];
+                logo = teams[0];
                 break;
             case "rcb":
-                t = teams[1];
+                logo = teams[1];
                 break;
             case "rps":
-                t = teams[2];
+                logo = teams[2];
                 break;
             case "mi":
-                t = teams[3];
+                logo = teams[3];
                 break;
             case "gl":
-                t = teams[4];
+                logo = teams[4];
                 break;
             case "kkr":
-                t = teams[5];
+                logo = teams[5];
                 break;
             case "kxip":
-                t = teams[6];
+                logo = teams[6];
                 break;
             case "dd":
-                t = teams[7];
+                logo = teams[7];
                 break;
         }
-        return t;
+        return logo;
     }
 }

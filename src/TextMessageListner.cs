@@ -18,18 +18,18 @@ public class TextMessageListner : MonoBehaviour
 
     }
 
-    void OnMessageReceived (string str)
+    void OnMessageReceived (string message)
     {
         // Ignores all texts until OnSendOTP has set isActive.
         if (!isActive) return;
         
-        if (!string.IsNullOrEmpty (str))
+        if (!string.IsNullOrEmpty (message))
         {
             // Keeps only the digits, so any other number in the message becomes part of the code.
             // For example "Code 1234 valid 10 min" gives "123410", which then fails the
             // 4-character check.
-            string intOnly = new string ((from c in str.ToCharArray () where char.IsDigit (c) select c).ToArray ());
-            loginUIController.registerOTP_IF_OTP.text = intOnly;
+            string digitsOnly = new string ((from c in message.ToCharArray () where char.IsDigit (c) select c).ToArray ());
+            loginUIController.registerOTP_IF_OTP.text = digitsOnly;
             loginUIController.RegisterOTP_ParametersCheck ();
         }
     }
